@@ -529,6 +529,39 @@ namespace BrariRen.Drawing
 					g.DrawString(yLabel[i].Text,Font,SystemBrushes.WindowText,yRect[i],sf);
 			}
 		}
+
+		/// <summary>
+		/// Works out where each label of an axis goes: under the graph for the x axis and
+		/// left of it for the y axis. A label that would overlap the one before it is hidden.
+		/// </summary>
+		private RectangleF[] DrawLabelsOnAxis(AxisView axis,ref AxisLabel[] labels,Graphics g,StringFormat sf,Rectangle r)
+		{
+			Point		origin = GetGraphLocation(r,false);
+			Size		size = GetDrawingSize(r,false);
+			RectangleF[]	rects = new RectangleF[labels.Length];
+			RectangleF	last = RectangleF.Empty;
+
+			for(int i = 0;i < labels.Length;i++)
+			{
+				SizeF	textSize = g.MeasureString(labels[i].Text,Font);
+				if(axis.AxisType == AxisView.AXIS.XAXIS)
+				{
+					float x = origin.X + (float)(labels[i].Position * size.Width) - textSize.Width / 2;
+					rects[i] = new RectangleF(x,origin.Y + size.Height,textSize.Width,textSize.Height);
+				}
+				else
+				{
+					float y = origin.Y + size.Height - (float)(labels[i].Position * size.Height) - textSize.Height / 2;
+					rects[i] = new RectangleF(origin.X - textSize.Width,y,textSize.Width,textSize.Height);
+				}
+
+				if(labels[i].Visible && i > 0 && !last.IsEmpty && rects[i].IntersectsWith(last))
+					labels[i].Visible = false;
+				if(labels[i].Visible)
+					last = rects[i];
+			}
+			return rects;
+		}
 		#endregion
 
 		/// <summary>

@@ -253,7 +253,7 @@ namespace BrariRen.Windows.Forms
                 }
                 catch (System.Exception exc)
                 {
-                    Trace.WriteLine(ResourceManager.GetString("PersistanceManager.strings", "ERR_UnknownException_Reading", exc.GetType().FullName, filePath), base.GetType().FullName);
+                    Trace.WriteLine(SharedResources.GetString("PersistanceManager.strings", "ERR_UnknownException_Reading", exc.GetType().FullName, filePath), base.GetType().FullName);
                 }
                 finally
                 {
@@ -283,7 +283,7 @@ namespace BrariRen.Windows.Forms
                 }
                 catch (System.Exception exc)
                 {
-                    Trace.WriteLine(ResourceManager.GetString("PersistanceManager.strings", "ERR_UnknownException_Deleting", exc.GetType().FullName, filePath), base.GetType().FullName);
+                    Trace.WriteLine(SharedResources.GetString("PersistanceManager.strings", "ERR_UnknownException_Deleting", exc.GetType().FullName, filePath), base.GetType().FullName);
                 }
             }
         }
@@ -381,7 +381,7 @@ namespace BrariRen.Windows.Forms
                 }
                 catch (System.Exception exc)
                 {
-                    Trace.WriteLine(ResourceManager.GetString("PersistanceManager.strings", "ERR_UnknownException_Writing", exc.GetType().FullName, filePath), base.GetType().FullName);
+                    Trace.WriteLine(SharedResources.GetString("PersistanceManager.strings", "ERR_UnknownException_Writing", exc.GetType().FullName, filePath), base.GetType().FullName);
                 }
                 finally
                 {
