@@ -679,8 +679,8 @@ namespace MoneyProfesor {
 		[STAThread]
 		public static void Main() {
 			// Start up
-			BrariRen.Resources.LocalString.ApplicationName = "MoneyProfesor";
-			BrariRen.Resources.LocalString.LoadFromEmbeddedResource("Shared", "PersistanceManager.strings");
+			BrariRen.Resources.SharedResources.ProjectNameSpace = "MoneyProfesor";
+			BrariRen.Resources.SharedResources.GetResourceManager("Shared", "PersistanceManager.strings");
 			Uri productURL = new Uri("http://www.brariren.example");
 			ApplicationLicensing applicationLicensing = new ApplicationLicensing(productURL, true);
 
@@ -1011,9 +1011,9 @@ namespace MoneyProfesor {
 
 		private void ShowWelcomeWizard() {
 			WelcomeWizard dlg = new WelcomeWizard();
-			dlg.MyOptions = this.appOptions;
+			dlg._roamingOptions = this.appOptions;
 			if ((dlg.ShowDialog() == DialogResult.OK)
-				&& dlg.WelcomeShowNewScenarioWizardCheckbox.Checked) {
+				&& dlg.ChkFinish.Checked) {
 
 				// The pause lets the closed welcome dialog repaint away before the scenario wizard
 				// opens.
@@ -1214,8 +1214,8 @@ namespace MoneyProfesor {
 			dlg.InterestRatePanel.BindingContext = bmFreqActn2;
 
 			// Share the scenario binding managers with the wizard
-			BindingContextHelper bindingHelper = new BindingContextHelper();
-			bindingHelper.CopyBindingManagers(dlg.BindingContext, this.BindingContext, dataset1, dlg);
+			BindingHelper bindingHelper = new BindingHelper();
+			bindingHelper.BindControlToDataReader(dlg.BindingContext, this.BindingContext, dataset1, dlg);
 
 			// Do the wizard thing...
 			DialogResult result = dlg.ShowDialog();
