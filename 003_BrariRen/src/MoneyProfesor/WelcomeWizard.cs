@@ -3,12 +3,11 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using BrariRen.Components.Wizard;
 
 #pragma warning disable 108
 namespace MoneyProfesor
 {
-	public class WelcomeWizard : BrariRen.Components.Wizard.frmWizardBase
+	public class WelcomeWizard : frmWizardBase
 	{
 		private System.Windows.Forms.CheckBox checkBox1;
 		internal System.Windows.Forms.CheckBox ChkFinish;
@@ -114,7 +113,7 @@ namespace MoneyProfesor
 			this.checkBox1.DataBindings.Add("Checked",this._roamingOptions,"Options.ShowWelcomeWizard");
 			this.checkBox1.FlatStyle = System.Windows.Forms.FlatStyle.System;
 			this.checkBox1.Text = string.Format("Always show this when {0} starts",Application.ProductName);
-			this.panel1.Controls.Add(this.checkBox1);
+			this.pnlStartFinish.Controls.Add(this.checkBox1);
 			this.ChkFinish = new System.Windows.Forms.CheckBox();
 			// Uses the same bounds as checkBox1; the two overlap, and each start or finish page
 			// brings its own box to the front.
@@ -123,7 +122,7 @@ namespace MoneyProfesor
 			this.ChkFinish.Checked = true;
 			this.ChkFinish.FlatStyle = System.Windows.Forms.FlatStyle.System;
 			this.ChkFinish.Text = "Help me create a new scenario when this wizard finishes";
-			this.panel1.Controls.Add(this.ChkFinish);
+			this.pnlStartFinish.Controls.Add(this.ChkFinish);
 			// Runs after the check boxes are added, so they are on the panel before the base load
 			// logic.
 			base.OnLoad (e);

@@ -19,7 +19,7 @@ namespace MoneyProfesor
 		private string finishHeading;
 		private string finishSubHeading;
 		private DataSet bindingSource;
-		private EventHandlerHelper eventHelper;
+		private BindingHelper eventHelper;
 		private Stack pageHistory;
 		private System.Windows.Forms.Panel pnlBottom;
 		private System.Windows.Forms.Panel pnlBottomWhite;
@@ -64,7 +64,7 @@ namespace MoneyProfesor
 						if(!this.bindingSource.GetType().Equals(value.GetType()))
 							throw new System.NotSupportedException();
 
-						this.eventHelper.BindableComponent_BindingContextChanged(
+						this.eventHelper.BindControlToDataReader(
 							this.BindingContext,
 							this.BindingContext,
 							value,
@@ -215,7 +215,7 @@ namespace MoneyProfesor
                 // This count is only the starting capacity. The stack grows as pages are pushed.
                 this.pageHistory = new Stack(this.ultraTabControl1.Tabs.Count);
                 this.bindingSource = null;
-                this.eventHelper = new EventHandlerHelper();
+                this.eventHelper = new BindingHelper();
 			}
 		}
 		

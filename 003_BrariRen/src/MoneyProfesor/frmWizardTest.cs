@@ -1,6 +1,5 @@
 using Infragistics.Win.UltraWinTabControl;
 
-using MoneyProfesor.Exceptions;
 
 namespace MoneyProfesor
 {
