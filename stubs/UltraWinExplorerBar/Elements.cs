@@ -164,8 +164,16 @@ namespace Infragistics.Win.UltraWinExplorerBar
 				r.X += s.Width + 4;
 				r.Width -= s.Width + 4;
 			}
-			TextRenderer.DrawText(g, this.item.Text, d.Font, r, d.ForeColor,
-				TextFormatFlags.VerticalCenter | TextFormatFlags.SingleLine | TextFormatFlags.EndEllipsis);
+			TextFormatFlags flags = TextFormatFlags.VerticalCenter | TextFormatFlags.SingleLine | TextFormatFlags.EndEllipsis;
+			TextRenderer.DrawText(g, this.item.Text, d.Font, r, d.ForeColor, flags);
+			// The Underline hot-track style underlines the hot item's text (drawn here, as Mono leaves font underlines out).
+			if (this.Bar.HotItem == this.item && this.Bar.ItemSettings.HotTrackStyle == ItemHotTrackStyle.Underline)
+				using (Pen pen = new Pen(d.ForeColor))
+				{
+					Size t = TextRenderer.MeasureText(g, this.item.Text, d.Font, r.Size, flags);
+					int y = r.Y + (r.Height + d.Font.Height) / 2 - 1;
+					g.DrawLine(pen, r.X + 3, y, r.X + Math.Min(t.Width, r.Width) - 7, y);
+				}
 			if (this.Bar.ActiveItem == this.item && this.Bar.Focused)
 				ControlPaint.DrawFocusRectangle(g, Rectangle.Inflate(this.Rect, -1, -1));
 		}
