@@ -9,11 +9,18 @@ namespace BrariRen.AccountCore
 	public class Clerk
 	{
 		/// <summary>
-		/// Currently ignores all its arguments and returns an empty statement.
+		/// Gives the account the calculator and builds its statement from fromDate to toDate. The
+		/// account's actions must already hold its interest action (Account.InitSystemActions).
 		/// </summary>
 		public Statement PrepareStatement(Account forAccount, InterestCalculator useInterest, DateTime fromDate, DateTime toDate)
 		{
-			return new Statement();
+			forAccount.InterestCalc = useInterest;
+			Statement theStatement = new Statement();
+			theStatement.Account = forAccount;
+			theStatement.StartDate = fromDate;
+			theStatement.EndDate = toDate;
+			theStatement.PopulateFromAccount();
+			return theStatement;
 		}
 
 		protected ArrayList	m_User;
