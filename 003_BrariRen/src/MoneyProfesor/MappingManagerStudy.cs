@@ -10,7 +10,7 @@ namespace MoneyProfesor
 
         public Scenario PullDataForScenarioRow(StudyV1_0.ScenarioRow row)
         {
-            Object retVal = this.PullData(row);
+            Object retVal = this.PullData(row, null);
 
             //Pull Cached Data
             DataTable cachedTable = GetCachedTableForType(typeof(BrariRen.AccountCore.Frequency));
