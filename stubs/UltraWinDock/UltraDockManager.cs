@@ -387,13 +387,13 @@ namespace Infragistics.Win.UltraWinDock
 			text.Dock = DockStyle.Fill;
 			text.TextAlign = ContentAlignment.MiddleLeft;
 			text.ForeColor = SystemColors.InactiveCaptionText;
-			Button close = new Button();
+			Label close = new Label();
 			close.Text = "x";
-			close.FlatStyle = FlatStyle.Flat;
-			close.FlatAppearance.BorderSize = 0;
+			close.TextAlign = ContentAlignment.MiddleCenter;
+			close.ForeColor = SystemColors.InactiveCaptionText;
 			close.Dock = DockStyle.Right;
 			close.Width = 18;
-			close.TabStop = false;
+			close.Cursor = Cursors.Hand;
 			close.Click += delegate { pane.Close(); };
 			caption.Controls.Add(text);
 			caption.Controls.Add(close);

@@ -327,7 +327,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			item.Text = p.Caption ?? root.Key;
 			item.Enabled = p.Enabled;
 			item.Available = p.Visible;
-			item.ToolTipText = p.ToolTipText ?? (p.Caption ?? root.Key).Replace("&", "");
+			item.ToolTipText = inMenu ? p.ToolTipText : p.ToolTipText ?? (p.Caption ?? root.Key).Replace("&", "");
 			AppearanceBase app = p.AppearancesSmall.Appearance ?? p.AppearancesLarge.Appearance;
 			Image image = app == null ? null : app.GetImage(this.ImageListSmall);
 			item.Image = image;
