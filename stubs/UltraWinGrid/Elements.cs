@@ -168,7 +168,7 @@ namespace Infragistics.Win.UltraWinGrid
 			this.ChildElements.Clear();
 			this.ChildElements.Add(new CellTextUIElement(this, this.cell) { Rect = this.Rect });
 			UltraGrid grid = (UltraGrid)this.Control;
-			if (this.cell.Column.Style == ColumnStyle.EditButton && grid.ActiveCell == this.cell)
+			if (this.cell.Column.Style == ColumnStyle.EditButton && grid.EditCell == this.cell)
 				this.ChildElements.Add(new EditButtonUIElement(this) { Rect = new Rectangle(this.Rect.Right - 18, this.Rect.Y + 1, 17, this.Rect.Height - 2) });
 		}
 
@@ -207,21 +207,37 @@ namespace Infragistics.Win.UltraWinGrid
 				appearance.BorderColor = Color.Silver;
 			if (this.cell.Selected)
 				appearance.ForeColor = SystemColors.HighlightText;
+			appearance.Font = ((UltraGrid)this.Control).PrintFont ?? appearance.Font;
 		}
 
 		protected override void DrawForeground(ref UIElementDrawParams drawParams)
 		{
+			Rectangle r = this.RectInsideBorders;
+			AppearanceData d = drawParams.AppearanceData;
 			if (!(this.Value is bool))
 			{
-				base.DrawForeground(ref drawParams);
+				DrawText(drawParams.Graphics, this.Text, d.Font, r, d.ForeColor.IsEmpty ? SystemColors.WindowText : d.ForeColor, d.TextHAlign);
 				return;
 			}
-			Rectangle r = this.RectInsideBorders;
 			ControlPaint.DrawCheckBox(drawParams.Graphics, r.X + (r.Width - 13) / 2, r.Y + (r.Height - 13) / 2, 13, 13, (bool)this.Value ? ButtonState.Checked : ButtonState.Normal);
+		}
+
+		/// <summary>
+		/// Text through DrawString without clipping (trimmed to the width instead): under Mono neither
+		/// TextRenderer nor clipped DrawString reaches a printer's page.
+		/// </summary>
+		internal static void DrawText(Graphics g, string text, Font font, Rectangle r, Color color, HAlign align)
+		{
+			using (StringFormat f = new StringFormat(StringFormatFlags.NoWrap | StringFormatFlags.NoClip) { LineAlignment = StringAlignment.Center, Trimming = StringTrimming.EllipsisCharacter })
+			using (Brush b = new SolidBrush(color))
+			{
+				f.Alignment = align == HAlign.Right ? StringAlignment.Far : align == HAlign.Center ? StringAlignment.Center : StringAlignment.Near;
+				g.DrawString(text, font ?? Control.DefaultFont, b, r, f);
+			}
 		}
 	}
 
-	/// <summary>The button an EditButton-style column shows in the active cell.</summary>
+	/// <summary>The button an EditButton-style column shows beside the cell's edit box.</summary>
 	public class EditButtonUIElement : UIElement
 	{
 		internal EditButtonUIElement(UIElement parent) : base(parent) { }
@@ -271,11 +287,12 @@ namespace Infragistics.Win.UltraWinGrid
 		protected override void InitAppearance(ref AppearanceData appearance, ref AppearancePropFlags requestedProps)
 		{
 			appearance.BackColor = SystemColors.Control;
+			appearance.Font = ((UltraGrid)this.Control).PrintFont ?? appearance.Font;
 		}
 
 		protected override void DrawForeground(ref UIElementDrawParams drawParams)
 		{
-			TextRenderer.DrawText(drawParams.Graphics, this.column.Key, drawParams.AppearanceData.Font ?? Control.DefaultFont, this.RectInsideBorders, SystemColors.ControlText, TextFormatFlags.VerticalCenter | TextFormatFlags.SingleLine | TextFormatFlags.EndEllipsis);
+			CellTextUIElement.DrawText(drawParams.Graphics, this.column.Key, drawParams.AppearanceData.Font, this.RectInsideBorders, SystemColors.ControlText, HAlign.Left);
 		}
 	}
 }

@@ -33,6 +33,7 @@ namespace Infragistics.Win.UltraWinGrid
 		private bool paintPending;
 		private UltraGridCell activeCell;
 		private UltraGridRow activeRow;
+		internal UltraGridCell EditCell { get { return this.editCell; } }
 		private UltraGridCell editCell;
 		private readonly TextBox editBox = new TextBox();
 		private readonly VScrollBar vbar = new VScrollBar();
@@ -42,6 +43,8 @@ namespace Infragistics.Win.UltraWinGrid
 		private readonly RowScrollRegion rowRegion;
 		private readonly ColScrollRegion colRegion;
 		private int printLine;
+		/// <summary>The font text is drawn with while a page prints.</summary>
+		internal Font PrintFont;
 
 		public readonly Selected Selected = new Selected();
 		public readonly List<UltraGridLayout> Layouts = new List<UltraGridLayout>();
@@ -332,7 +335,8 @@ namespace Infragistics.Win.UltraWinGrid
 
 		internal void SetFirstLine(int line, bool byUser)
 		{
-			line = Math.Max(0, Math.Min(line, this.Lines.Count - 1));
+			// With a scroll bar any line may go to the top; without one every line already shows.
+			line = Math.Max(0, Math.Min(line, this.vbar.Visible ? this.Lines.Count - 1 : 0));
 			if (line == this.FirstLine)
 				return;
 			this.EndEdit(true);
@@ -447,10 +451,13 @@ namespace Infragistics.Win.UltraWinGrid
 			if (element == null)
 				return;
 			this.editCell = cell;
+			this.Dirty();
+			this.Root.VerifyChildElements(true);
 			this.editBox.Font = this.Font;
 			this.editBox.TextAlign = cell.Column.CellAppearance != null && cell.Column.CellAppearance.TextHAlign == HAlign.Right ? HorizontalAlignment.Right : HorizontalAlignment.Left;
 			Rectangle r = element.RectInsideBorders;
-			this.editBox.SetBounds(r.X + 1, r.Y + (r.Height - this.editBox.PreferredHeight) / 2, r.Width - 2, this.editBox.PreferredHeight);
+			int button = cell.Column.Style == ColumnStyle.EditButton ? 18 : 0;
+			this.editBox.SetBounds(r.X + 1, r.Y + (r.Height - this.editBox.PreferredHeight) / 2, r.Width - 2 - button, this.editBox.PreferredHeight);
 			this.editBox.Text = this.DisplayText(cell);
 			this.editBox.Tag = this.editBox.Text;
 			this.editBox.Visible = true;
@@ -473,6 +480,7 @@ namespace Infragistics.Win.UltraWinGrid
 				return;
 			this.editCell = null;
 			this.editBox.Visible = false;
+			this.Dirty();
 			if (this.ContainsFocus) this.Focus();
 			string text = this.editBox.Text;
 			if (!commit || text == (string)this.editBox.Tag)
@@ -504,6 +512,16 @@ namespace Infragistics.Win.UltraWinGrid
 			doc.BeginPrint += (s, e) => this.printLine = 0;
 			doc.PrintPage += (s, e) =>
 			{
+				// A printer's page is drawn in points scaled back to hundredths of an inch, with the
+				// font enlarged to match: under Mono text there ignores the page unit, and this
+				// places it right everywhere. A preview's page needs no such care.
+				float scale = doc.PrintController.IsPreview ? 1f : 0.72f;
+				if (scale != 1f)
+				{
+					e.Graphics.PageUnit = GraphicsUnit.Point;
+					e.Graphics.ScaleTransform(scale, scale);
+				}
+				this.PrintFont = new Font(this.Font.FontFamily, this.Font.SizeInPoints / scale, this.Font.Style);
 				Rectangle m = e.MarginBounds;
 				int y = m.Top;
 				while (this.printLine < this.Lines.Count)
@@ -519,6 +537,8 @@ namespace Infragistics.Win.UltraWinGrid
 					this.printLine++;
 				}
 				e.HasMorePages = this.printLine < this.Lines.Count;
+				this.PrintFont.Dispose();
+				this.PrintFont = null;
 			};
 			return doc;
 		}
