@@ -72,6 +72,13 @@ namespace Infragistics.Win.UltraWinGrid
 				else if (e.KeyCode == Keys.Escape) { this.EndEdit(false); e.Handled = true; }
 			};
 			this.editBox.LostFocus += (s, e) => this.EndEdit(true);
+			// A numeric input mask takes digits, a sign and separators only.
+			this.editBox.KeyPress += (s, e) =>
+			{
+				EmbeddableEditorOwnerBase owner = this.editCell == null || this.editCell.Editor == null ? null : this.editCell.Editor.DefaultOwner;
+				if (owner != null && !string.IsNullOrEmpty(owner.MaskInput) && owner.DataType != typeof(string) && !char.IsControl(e.KeyChar) && !char.IsDigit(e.KeyChar) && "-.,".IndexOf(e.KeyChar) < 0)
+					e.Handled = true;
+			};
 			this.vbar.Visible = false;
 			this.vbar.Dock = DockStyle.Right;
 			this.vbar.Scroll += (s, e) => this.SetFirstLine(e.NewValue, true);
