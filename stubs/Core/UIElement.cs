@@ -67,7 +67,7 @@ namespace Infragistics.Win
 		{
 			get
 			{
-				Rectangle r = this.rect;
+				Rectangle r = this.Rect;
 				UIElementBorderStyle style = this.BorderStyle;
 				if (style == UIElementBorderStyle.None || style == UIElementBorderStyle.Default)
 					return r;
@@ -154,7 +154,7 @@ namespace Infragistics.Win
 		/// <summary>The deepest element whose Rect holds the point; null when outside this one.</summary>
 		public UIElement ElementFromPoint(Point point)
 		{
-			if (!this.rect.Contains(point))
+			if (!this.Rect.Contains(point))
 				return null;
 			this.VerifyChildElements(false);
 			for (int i = this.ChildElements.Count - 1; i >= 0; i--)
@@ -226,7 +226,7 @@ namespace Infragistics.Win
 		{
 			Control control = this.Control;
 			if (control != null)
-				control.Invalidate(this.rect);
+				control.Invalidate(this.Rect);
 		}
 
 		protected virtual void InitAppearance(ref AppearanceData appearance, ref AppearancePropFlags requestedProps)
@@ -269,7 +269,7 @@ namespace Infragistics.Win
 			{
 				this.VerifyChildElements(false);
 				foreach (UIElement child in this.ChildElements.ToArray())
-					if (child.rect.IntersectsWith(Rectangle.Ceiling(g.ClipBounds)))
+					if (child.Rect.IntersectsWith(Rectangle.Ceiling(g.ClipBounds)))
 						child.Draw(g);
 			}
 			this.Filter(filter, phases, DrawPhase.AfterDrawElement, ref p);
@@ -288,18 +288,18 @@ namespace Infragistics.Win
 			AppearanceData d = drawParams.AppearanceData;
 			if (d.BackColor.IsEmpty || d.BackColorAlpha == Alpha.Transparent)
 				return;
-			DrawUtility.DrawBackColor(this.Control, drawParams.Graphics, ref d, this.rect, this.rect, true, AlphaBlendMode.Default);
+			DrawUtility.DrawBackColor(this.Control, drawParams.Graphics, ref d, this.Rect, this.Rect, true, AlphaBlendMode.Default);
 		}
 
 		protected virtual void DrawBorders(ref UIElementDrawParams drawParams)
 		{
 			UIElementBorderStyle style = this.BorderStyle;
-			if (style == UIElementBorderStyle.None || style == UIElementBorderStyle.Default || this.rect.Width <= 0 || this.rect.Height <= 0)
+			if (style == UIElementBorderStyle.None || style == UIElementBorderStyle.Default || this.Rect.Width <= 0 || this.Rect.Height <= 0)
 				return;
 			if (style == UIElementBorderStyle.Inset || style == UIElementBorderStyle.Raised || style == UIElementBorderStyle.Etched)
 			{
 				Border3DStyle s3 = style == UIElementBorderStyle.Inset ? Border3DStyle.Sunken : style == UIElementBorderStyle.Raised ? Border3DStyle.Raised : Border3DStyle.Etched;
-				ControlPaint.DrawBorder3D(drawParams.Graphics, this.rect, s3, this.BorderSides);
+				ControlPaint.DrawBorder3D(drawParams.Graphics, this.Rect, s3, this.BorderSides);
 				return;
 			}
 			Color color = drawParams.AppearanceData.BorderColor.IsEmpty ? SystemColors.ControlDark : drawParams.AppearanceData.BorderColor;
@@ -307,7 +307,7 @@ namespace Infragistics.Win
 				return;
 			using (Pen pen = new Pen(color))
 			{
-				Rectangle r = this.rect;
+				Rectangle r = this.Rect;
 				Border3DSide sides = this.BorderSides;
 				if ((sides & Border3DSide.Left) != 0) drawParams.Graphics.DrawLine(pen, r.Left, r.Top, r.Left, r.Bottom - 1);
 				if ((sides & Border3DSide.Top) != 0) drawParams.Graphics.DrawLine(pen, r.Left, r.Top, r.Right - 1, r.Top);
@@ -382,6 +382,18 @@ namespace Infragistics.Win
 
 		public override Control Control { get { return this.control; } }
 
+		/// <summary>Always the control's client area; a resize marks the children for repositioning.</summary>
+		public override Rectangle Rect
+		{
+			get
+			{
+				if (this.control != null && base.Rect != this.control.ClientRectangle)
+					base.Rect = this.control.ClientRectangle;
+				return base.Rect;
+			}
+			set { base.Rect = value; }
+		}
+
 		public object Owner { get { return this.owner; } }
 
 		/// <summary>Takes phases of drawing any element of this control.</summary>
@@ -404,10 +416,9 @@ namespace Infragistics.Win
 
 		protected virtual bool PerformKeyAction(Enum actionCode, bool shift, bool control) { return false; }
 
-		/// <summary>Sizes the element to the control's client area and draws the tree.</summary>
+		/// <summary>Positions and draws the tree.</summary>
 		public void ProcessPaint(PaintEventArgs e)
 		{
-			this.Rect = this.control.ClientRectangle;
 			this.VerifyChildElements(true);
 			this.Draw(e.Graphics);
 		}
