@@ -20,7 +20,7 @@ namespace MoneyProfesor {
 
 		public frmSplash(ApplicationLicensing applicationLicensing) {
 			InitializeComponent();
-			labelProduct.Text = Application.ProductName + " " + Application.ProductVersion;
+			labelProduct.Text = Application.ProductName;
 			if (applicationLicensing.IsKeyValid()) {
 				labelRegistered.Text = "Registered";
 			} else {
