@@ -120,8 +120,10 @@ namespace MoneyProfesor {
 
 		private void buttonRestoreDefaults_Click(object sender, System.EventArgs e) {
 			// frmMain asks first, then abandons the settings and closes, which restarts the program.
+			// It runs once this dialog has closed: under Mono, closing the main window from inside
+			// the dialog's loop leaves Application.Run waiting.
 			Close();
-			mainForm.RestoreDefaults();
+			mainForm.BeginInvoke(new MethodInvoker(mainForm.RestoreDefaults));
 		}
 	}
 }
