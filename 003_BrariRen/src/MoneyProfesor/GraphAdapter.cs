@@ -5,7 +5,6 @@ using BrariRen.AccountCore;
 using BrariRen.AccountUtil.Actions;
 using BrariRen.Data;
 using BrariRen.Drawing;
-using BrariRen.Utilities.PrimitiveTypes;
 using BrariRen.AccountUtil.Frequencies;
 
 namespace MoneyProfesor

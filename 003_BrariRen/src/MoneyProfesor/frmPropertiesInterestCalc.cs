@@ -36,7 +36,7 @@ namespace MoneyProfesor
 			get { return BindingGroupApply.BindingContext[_Study, _Study.Frequency.TableName]; }
 		}
 		private System.ComponentModel.Container components = null;
-		private ContextToDataSetBinder lBinder = null;
+		private BindingHelper lBinder = null;
 
 		public frmPropertiesInterestCalc()
 		{
@@ -50,7 +50,7 @@ namespace MoneyProfesor
 			BindingGroupCalc.BindingContext = new System.Windows.Forms.BindingContext();
 			BindingGroupApply.BindingContext= new System.Windows.Forms.BindingContext();
 
-			lBinder = new ContextToDataSetBinder();
+			lBinder = new BindingHelper();
 		}
 
 		/// <summary>
@@ -503,26 +503,26 @@ namespace MoneyProfesor
 		}
 		#endregion
 
-		internal void BindToDataStructures(Lookups lookups, StudyV1_0 aStudy) {
+		internal void SetStudy(Lookups lookups, StudyV1_0 aStudy) {
 			_Lookups = lookups;
 			_Study = aStudy;
-			lBinder.PerformDataBindings(this.BindingContext, BindingGroupCalc.BindingContext, lookups, BindingGroupCalc);
-			lBinder.PerformDataBindings(this.BindingContext, BindingGroupApply.BindingContext, lookups, BindingGroupApply);
-			lBinder.PerformDataBindings(this.BindingContext, BindingGroupCalc.BindingContext, aStudy, BindingGroupCalc);
-			lBinder.PerformDataBindings(this.BindingContext, BindingGroupApply.BindingContext, aStudy, BindingGroupApply);
+			lBinder.BindControlToDataReader(this.BindingContext, BindingGroupCalc.BindingContext, lookups, BindingGroupCalc);
+			lBinder.BindControlToDataReader(this.BindingContext, BindingGroupApply.BindingContext, lookups, BindingGroupApply);
+			lBinder.BindControlToDataReader(this.BindingContext, BindingGroupCalc.BindingContext, aStudy, BindingGroupCalc);
+			lBinder.BindControlToDataReader(this.BindingContext, BindingGroupApply.BindingContext, aStudy, BindingGroupApply);
 		}
 
-		internal void BindToObject(Event aEvent, MappingManagerStudy objectRowMapping) {
+		internal void SetData(Event aEvent, MappingManagerStudy objectRowMapping) {
 			// The account's InterestCalc is expected to be an Intcalc_Periodic.
 			Intcalc_Periodic lCalc = aEvent.CreatingAction.Account.InterestCalc as Intcalc_Periodic;
-			this.BindToObject(lCalc, objectRowMapping);
+			this.SetData(lCalc, objectRowMapping);
 		}
 
-		internal void BindToObject(Intcalc_Periodic calc, MappingManagerStudy objectRowMapping) {
+		internal void SetData(Intcalc_Periodic calc, MappingManagerStudy objectRowMapping) {
 			System.Data.DataRow lRowCalc = objectRowMapping.GetRowForObject(calc.FrequencyCalc);
 			System.Data.DataRow lRowApply = objectRowMapping.GetRowForObject(calc.FrequencyApply);
-			lBinder.PerformDataBinding(this.BindingManagerBaseCalc, lRowCalc);
-			lBinder.PerformDataBinding(this.BindingManagerBaseApply, lRowApply);
+			lBinder.AutosetPositionInManager(this.BindingManagerBaseCalc, lRowCalc);
+			lBinder.AutosetPositionInManager(this.BindingManagerBaseApply, lRowApply);
 		}
 
 

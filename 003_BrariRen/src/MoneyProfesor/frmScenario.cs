@@ -13,8 +13,6 @@ using BrariRen.AccountCore;
 using BrariRen.AccountUtil.Events;
 using BrariRen.AccountUtil.Actions;
 using BrariRen.AccountUtil.Frequencies;
-using BrariRen.Utilities.PropertyEnhancements;
-using BrariRen.Utilities.FrequencyIterators;
 using BrariRen.AccountUtil.Events;
 using BrariRen.AccountUtil.InterestCalculators;
 using BrariRen.Data;
@@ -63,7 +61,7 @@ namespace MoneyProfesor
 		private Infragistics.Win.Misc.UltraPopupControlContainer ultraPopupControlContainer1;
 		private Infragistics.Win.UltraWinGrid.UltraGrid ultraGrid2;
 		private Infragistics.Win.Misc.UltraPopupControlContainer ultraPopupControlContainer2;
-		private UserDataBinder m_xUserDataBinder;
+		private BindingHelper m_xUserDataBinder;
 		private ucEventEditorBase m_ucInlineEditor = new ucEventEditorBase();
 		private int m_iCombinedColumnIndex = -1;
 		private int m_iTransactionColumnIndex = -1;
@@ -99,7 +97,7 @@ namespace MoneyProfesor
 			// The editors must exist before InitializeComponent attaches the InitializeRow handler
 			// that assigns them to cells.
 			InitialiseEditors();
-			m_xUserDataBinder = new UserDataBinder();
+			m_xUserDataBinder = new BindingHelper();
 			InitializeComponent();
 			InitialiseUserSettings();
 			InitialiseDrawFilter();
@@ -1353,6 +1351,7 @@ namespace MoneyProfesor
 		}
 		public void Print()
 		{
+			this.ultraGrid1.Print();
 		}
 
 		public void PrintPreview()
@@ -1589,10 +1588,7 @@ namespace MoneyProfesor
 						this.ultraGrid1.ActiveRowScrollRegion.FirstRow = row;
 						ultraGrid1.BeginUpdate();
 						int expandRowNumbers = 30;
-						// The loop expands rows from the matched index up to absolute index 30,
-						// not 30 rows past it. So if the match is at index 30 or beyond, nothing
-						// is expanded.
-						for (int i=this.ultraGrid1.ActiveRowScrollRegion.FirstRow.Index ; i < expandRowNumbers && i < this.ultraGrid1.Rows.Count ; i++)
+						for (int i=this.ultraGrid1.ActiveRowScrollRegion.FirstRow.Index ; i < row.Index + expandRowNumbers && i < this.ultraGrid1.Rows.Count ; i++)
 						{
 							UltraGridRow r =this.ultraGrid1. Rows[i];
 							r.Expanded = true;
@@ -1920,7 +1916,7 @@ namespace MoneyProfesor
 		private void menuItemView_Click(object sender, System.EventArgs e)
 		{
 			frmScenarioOverview dlg = new frmScenarioOverview();
-			m_xUserDataBinder.Bind(this.BindingContext, this.BindingContext, this.m_xStudy, dlg);
+			m_xUserDataBinder.BindControlToDataReader(this.BindingContext, this.BindingContext, this.m_xStudy, dlg);
 
 			dlg.ShowDialog();
 			dlg.Dispose();
