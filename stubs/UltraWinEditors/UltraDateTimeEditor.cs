@@ -5,7 +5,7 @@ using System.Windows.Forms;
 namespace Infragistics.Win.UltraWinEditors
 {
 	/// <summary>A date picker; Value is bindable and DateTime reads or sets the same date.</summary>
-	public class UltraDateTimeEditor : DateTimePicker
+	public class UltraDateTimeEditor : DateTimePicker, System.ComponentModel.ISupportInitialize
 	{
 		private AppearanceBase appearance;
 
@@ -13,6 +13,9 @@ namespace Infragistics.Win.UltraWinEditors
 		{
 			this.Format = DateTimePickerFormat.Short;
 		}
+
+		void System.ComponentModel.ISupportInitialize.BeginInit() { }
+		void System.ComponentModel.ISupportInitialize.EndInit() { }
 
 		public DateTime DateTime
 		{
