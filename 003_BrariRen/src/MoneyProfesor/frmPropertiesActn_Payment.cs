@@ -158,14 +158,14 @@ namespace MoneyProfesor
 			// cmbFrequencyType
 			// 
 			this.cmbFrequencyType.DataBindings.Add(new System.Windows.Forms.Binding("SelectedValue", this._Study, "Frequency.FrequencyType"));
-			this.cmbFrequencyType.DataSource = this._Lookups;
-			this.cmbFrequencyType.DisplayMember = "FrequencyTypes.Description";
+			this.cmbFrequencyType.DataSource = this._Lookups.FrequencyTypes;
+			this.cmbFrequencyType.DisplayMember = "Description";
 			this.cmbFrequencyType.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
 			this.cmbFrequencyType.Location = new System.Drawing.Point(96, 72);
 			this.cmbFrequencyType.Name = "cmbFrequencyType";
 			this.cmbFrequencyType.Size = new System.Drawing.Size(160, 21);
 			this.cmbFrequencyType.TabIndex = 2;
-			this.cmbFrequencyType.ValueMember = "FrequencyTypes.FrequencyType";
+			this.cmbFrequencyType.ValueMember = "FrequencyType";
 			this.cmbFrequencyType.SelectedValueChanged += new System.EventHandler(this.cmbFrequencyType_SelectedValueChanged);
 			// 
 			// labStart
@@ -201,14 +201,14 @@ namespace MoneyProfesor
 			// cmbUnit
 			// 
 			this.cmbUnit.DataBindings.Add(new System.Windows.Forms.Binding("SelectedValue", this._Study, "Frequency.Unit"));
-			this.cmbUnit.DataSource = this._Lookups;
-			this.cmbUnit.DisplayMember = "Intervals.IntervalNoun";
+			this.cmbUnit.DataSource = this._Lookups.Intervals;
+			this.cmbUnit.DisplayMember = "IntervalNoun";
 			this.cmbUnit.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
 			this.cmbUnit.Location = new System.Drawing.Point(144, 128);
 			this.cmbUnit.Name = "cmbUnit";
 			this.cmbUnit.Size = new System.Drawing.Size(112, 21);
 			this.cmbUnit.TabIndex = 5;
-			this.cmbUnit.ValueMember = "Intervals.Value";
+			this.cmbUnit.ValueMember = "Value";
 			// 
 			// frmPropertiesActn_Payment
 			// 
@@ -226,7 +226,8 @@ namespace MoneyProfesor
 		internal void SetStudy(Lookups lookups, StudyV1_0 aStudy) {
 			_Lookups = lookups;
 			_Study = aStudy;
-			lBinder.BindControlToDataReader(this.BindingContext, this.BindingContext, lookups, this);
+			this.cmbFrequencyType.DataSource = lookups.FrequencyTypes;
+			this.cmbUnit.DataSource = lookups.Intervals;
 			lBinder.BindControlToDataReader(this.BindingContext, this.BindingContext, aStudy, this);
 		}
 

@@ -307,8 +307,8 @@ namespace MoneyProfesor
 			this.cmbApply.Anchor = ((System.Windows.Forms.AnchorStyles)(resources.GetObject("cmbApply.Anchor")));
 			this.cmbApply.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("cmbApply.BackgroundImage")));
 			this.cmbApply.DataBindings.Add(new System.Windows.Forms.Binding("SelectedValue", this._Study, "Frequency.Unit"));
-			this.cmbApply.DataSource = this._Lookups;
-			this.cmbApply.DisplayMember = "Intervals.IntervalAdjective";
+			this.cmbApply.DataSource = this._Lookups.Intervals;
+			this.cmbApply.DisplayMember = "IntervalAdjective";
 			this.cmbApply.Dock = ((System.Windows.Forms.DockStyle)(resources.GetObject("cmbApply.Dock")));
 			this.cmbApply.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
 			this.cmbApply.Enabled = ((bool)(resources.GetObject("cmbApply.Enabled")));
@@ -327,7 +327,7 @@ namespace MoneyProfesor
 			this.cmbApply.Size = ((System.Drawing.Size)(resources.GetObject("cmbApply.Size")));
 			this.cmbApply.TabIndex = ((int)(resources.GetObject("cmbApply.TabIndex")));
 			this.cmbApply.Text = resources.GetString("cmbApply.Text");
-			this.cmbApply.ValueMember = "Intervals.Value";
+			this.cmbApply.ValueMember = "Value";
 			this.cmbApply.Visible = ((bool)(resources.GetObject("cmbApply.Visible")));
 			this.cmbApply.Validating += new System.ComponentModel.CancelEventHandler(this.cmbApply_Validating);
 			// 
@@ -404,8 +404,8 @@ namespace MoneyProfesor
 			this.cmbCalc.Anchor = ((System.Windows.Forms.AnchorStyles)(resources.GetObject("cmbCalc.Anchor")));
 			this.cmbCalc.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("cmbCalc.BackgroundImage")));
 			this.cmbCalc.DataBindings.Add(new System.Windows.Forms.Binding("SelectedValue", this._Study, "Frequency.Unit"));
-			this.cmbCalc.DataSource = this._Lookups;
-			this.cmbCalc.DisplayMember = "Intervals.IntervalAdjective";
+			this.cmbCalc.DataSource = this._Lookups.Intervals;
+			this.cmbCalc.DisplayMember = "IntervalAdjective";
 			this.cmbCalc.Dock = ((System.Windows.Forms.DockStyle)(resources.GetObject("cmbCalc.Dock")));
 			this.cmbCalc.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
 			this.cmbCalc.Enabled = ((bool)(resources.GetObject("cmbCalc.Enabled")));
@@ -424,7 +424,7 @@ namespace MoneyProfesor
 			this.cmbCalc.Size = ((System.Drawing.Size)(resources.GetObject("cmbCalc.Size")));
 			this.cmbCalc.TabIndex = ((int)(resources.GetObject("cmbCalc.TabIndex")));
 			this.cmbCalc.Text = resources.GetString("cmbCalc.Text");
-			this.cmbCalc.ValueMember = "Intervals.Value";
+			this.cmbCalc.ValueMember = "Value";
 			this.cmbCalc.Visible = ((bool)(resources.GetObject("cmbCalc.Visible")));
 			this.cmbCalc.Validating += new System.ComponentModel.CancelEventHandler(this.cmbCalc_Validating);
 			// 
@@ -506,6 +506,10 @@ namespace MoneyProfesor
 		internal void SetStudy(Lookups lookups, StudyV1_0 aStudy) {
 			_Lookups = lookups;
 			_Study = aStudy;
+			// The combos list the lookup table itself: Mono's combo box cannot follow a
+			// "Table.Column" member into a DataSet.
+			this.cmbCalc.DataSource = lookups.Intervals;
+			this.cmbApply.DataSource = lookups.Intervals;
 			lBinder.BindControlToDataReader(this.BindingContext, BindingGroupCalc.BindingContext, lookups, BindingGroupCalc);
 			lBinder.BindControlToDataReader(this.BindingContext, BindingGroupApply.BindingContext, lookups, BindingGroupApply);
 			lBinder.BindControlToDataReader(this.BindingContext, BindingGroupCalc.BindingContext, aStudy, BindingGroupCalc);
