@@ -235,6 +235,10 @@ namespace MoneyProfesor
 			BrariRen.AccountCore.Action lAction = aEvent.CreatingAction;
 			lBinder.AutosetPositionInManager(this.BindingManagerBaseAction, objectRowMapping.GetRowForObject(lAction));
 			lBinder.AutosetPositionInManager(this.BindingManagerBaseFrequency, objectRowMapping.GetRowForObject(lAction.Frequency));
+			// Mono's bindings write straight into the rows; an open edit keeps the changes proposed
+			// until OnClosing ends or cancels it.
+			((DataRowView)this.BindingManagerBaseAction.Current).BeginEdit();
+			((DataRowView)this.BindingManagerBaseFrequency.Current).BeginEdit();
 		}
 
 		private void cmbFrequencyType_SelectedValueChanged(object sender, System.EventArgs e) {

@@ -49,6 +49,10 @@ namespace MoneyProfesor
 			// the same row.
 			BindingGroupCalc.BindingContext = new System.Windows.Forms.BindingContext();
 			BindingGroupApply.BindingContext= new System.Windows.Forms.BindingContext();
+			// Mono's controls keep the context they first read from their parent, so the controls in
+			// each group are handed the group's context as well.
+			foreach (Control c in BindingGroupCalc.Controls) c.BindingContext = BindingGroupCalc.BindingContext;
+			foreach (Control c in BindingGroupApply.Controls) c.BindingContext = BindingGroupApply.BindingContext;
 
 			lBinder = new BindingHelper();
 		}
@@ -69,6 +73,9 @@ namespace MoneyProfesor
 		protected override void OnClosing( CancelEventArgs e )
 		{
 			base.OnClosing (e);
+			// Mono raises Closing as soon as OK sets DialogResult, before cmdOK_Click can set it
+			// back to None, so an invalid pair is refused here as well.
+			if (this.DialogResult == DialogResult.OK && ! CalcNotMoreFrequentThanApply()) e.Cancel = true;
 			// Edits are only committed or discarded when the close actually goes ahead.
 			if (! e.Cancel) {
 				if (this.DialogResult == DialogResult.OK) {
@@ -527,6 +534,10 @@ namespace MoneyProfesor
 			System.Data.DataRow lRowApply = objectRowMapping.GetRowForObject(calc.FrequencyApply);
 			lBinder.AutosetPositionInManager(this.BindingManagerBaseCalc, lRowCalc);
 			lBinder.AutosetPositionInManager(this.BindingManagerBaseApply, lRowApply);
+			// Mono's bindings write straight into the row; an open edit keeps the changes proposed
+			// until OnClosing ends or cancels it.
+			((DataRowView)this.BindingManagerBaseCalc.Current).BeginEdit();
+			((DataRowView)this.BindingManagerBaseApply.Current).BeginEdit();
 		}
 
 
