@@ -146,6 +146,7 @@ namespace Infragistics.Win.Misc
 			this.dropDown = new ToolStripDropDown();
 			this.dropDown.Padding = System.Windows.Forms.Padding.Empty;
 			this.popupControl.Visible = true;
+			this.popupControl.Location = Point.Empty;
 			ToolStripControlHost host = new ToolStripControlHost(this.popupControl);
 			host.Margin = System.Windows.Forms.Padding.Empty;
 			host.Padding = System.Windows.Forms.Padding.Empty;
