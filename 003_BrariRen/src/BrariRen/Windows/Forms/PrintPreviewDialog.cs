@@ -432,6 +432,8 @@ namespace BrariRen.Windows.Forms {
 						// Any Printing subscriber can veto the print by setting Cancel.
 						if (!cea.Cancel)
 						{
+							// Mono's preview control leaves its own preview controller on the document.
+							printPreviewControl1.Document.PrintController = new System.Drawing.Printing.StandardPrintController();
 							printPreviewControl1.Document.Print();
 						}
 					}
