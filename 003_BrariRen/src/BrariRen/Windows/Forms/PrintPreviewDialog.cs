@@ -9,9 +9,11 @@ using Infragistics.Win;
 using Infragistics.Win.UltraWinToolbars;
 using Infragistics.Win.UltraWinDock;
 using Infragistics.Win.UltraWinTabbedMdi;
+using Infragistics.Win.UltraWinExplorerBar;
 using Infragistics.Win.UltraWinTabControl;
 using Infragistics.Win.UltraWinStatusBar;
 using Infragistics.Win.UltraWinEditors;
+using Infragistics.Win.UltraWinGrid;
 
 namespace BrariRen.Windows.Forms {
 	public class PrintPreviewDialog : Form
@@ -430,6 +432,8 @@ namespace BrariRen.Windows.Forms {
 						// Any Printing subscriber can veto the print by setting Cancel.
 						if (!cea.Cancel)
 						{
+							// Mono's preview control leaves its own preview controller on the document.
+							printPreviewControl1.Document.PrintController = new System.Drawing.Printing.StandardPrintController();
 							printPreviewControl1.Document.Print();
 						}
 					}
