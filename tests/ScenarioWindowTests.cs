@@ -14,11 +14,16 @@ using Xunit;
 
 namespace MoneyProfesor.Tests
 {
+	/// <summary>Runs alone: its modal dialogs and the window's idle handler must not meet other UI tests.</summary>
+	[CollectionDefinition("Scenario window", DisableParallelization = true)]
+	public class ScenarioWindowCollection { }
+
 	/// <summary>
 	/// The scenario window as frmMain.DisplayScenario opens it behind the licence check: the
 	/// calculation issue's scenario (1 Jan to 31 Mar 2023, 3000 on 1 Jan, 5.25% from 1 Jan,
 	/// interest calculated daily and applied monthly) in a study mapped as frmMain maps it.
 	/// </summary>
+	[Collection("Scenario window")]
 	public class ScenarioWindowTests : IDisposable
 	{
 		readonly StudyV1_0 study = new StudyV1_0();
