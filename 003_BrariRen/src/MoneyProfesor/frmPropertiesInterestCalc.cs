@@ -36,7 +36,7 @@ namespace MoneyProfesor
 			get { return BindingGroupApply.BindingContext[_Study, _Study.Frequency.TableName]; }
 		}
 		private System.ComponentModel.Container components = null;
-		private ContextToDataSetBinder lBinder = null;
+		private BindingHelper lBinder = null;
 
 		public frmPropertiesInterestCalc()
 		{
@@ -49,8 +49,12 @@ namespace MoneyProfesor
 			// the same row.
 			BindingGroupCalc.BindingContext = new System.Windows.Forms.BindingContext();
 			BindingGroupApply.BindingContext= new System.Windows.Forms.BindingContext();
+			// Mono's controls keep the context they first read from their parent, so the controls in
+			// each group are handed the group's context as well.
+			foreach (Control c in BindingGroupCalc.Controls) c.BindingContext = BindingGroupCalc.BindingContext;
+			foreach (Control c in BindingGroupApply.Controls) c.BindingContext = BindingGroupApply.BindingContext;
 
-			lBinder = new ContextToDataSetBinder();
+			lBinder = new BindingHelper();
 		}
 
 		/// <summary>
@@ -69,6 +73,9 @@ namespace MoneyProfesor
 		protected override void OnClosing( CancelEventArgs e )
 		{
 			base.OnClosing (e);
+			// Mono raises Closing as soon as OK sets DialogResult, before cmdOK_Click can set it
+			// back to None, so an invalid pair is refused here as well.
+			if (this.DialogResult == DialogResult.OK && ! CalcNotMoreFrequentThanApply()) e.Cancel = true;
 			// Edits are only committed or discarded when the close actually goes ahead.
 			if (! e.Cancel) {
 				if (this.DialogResult == DialogResult.OK) {
@@ -307,8 +314,8 @@ namespace MoneyProfesor
 			this.cmbApply.Anchor = ((System.Windows.Forms.AnchorStyles)(resources.GetObject("cmbApply.Anchor")));
 			this.cmbApply.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("cmbApply.BackgroundImage")));
 			this.cmbApply.DataBindings.Add(new System.Windows.Forms.Binding("SelectedValue", this._Study, "Frequency.Unit"));
-			this.cmbApply.DataSource = this._Lookups;
-			this.cmbApply.DisplayMember = "Intervals.IntervalAdjective";
+			this.cmbApply.DataSource = this._Lookups.Intervals;
+			this.cmbApply.DisplayMember = "IntervalAdjective";
 			this.cmbApply.Dock = ((System.Windows.Forms.DockStyle)(resources.GetObject("cmbApply.Dock")));
 			this.cmbApply.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
 			this.cmbApply.Enabled = ((bool)(resources.GetObject("cmbApply.Enabled")));
@@ -327,7 +334,7 @@ namespace MoneyProfesor
 			this.cmbApply.Size = ((System.Drawing.Size)(resources.GetObject("cmbApply.Size")));
 			this.cmbApply.TabIndex = ((int)(resources.GetObject("cmbApply.TabIndex")));
 			this.cmbApply.Text = resources.GetString("cmbApply.Text");
-			this.cmbApply.ValueMember = "Intervals.Value";
+			this.cmbApply.ValueMember = "Value";
 			this.cmbApply.Visible = ((bool)(resources.GetObject("cmbApply.Visible")));
 			this.cmbApply.Validating += new System.ComponentModel.CancelEventHandler(this.cmbApply_Validating);
 			// 
@@ -404,8 +411,8 @@ namespace MoneyProfesor
 			this.cmbCalc.Anchor = ((System.Windows.Forms.AnchorStyles)(resources.GetObject("cmbCalc.Anchor")));
 			this.cmbCalc.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("cmbCalc.BackgroundImage")));
 			this.cmbCalc.DataBindings.Add(new System.Windows.Forms.Binding("SelectedValue", this._Study, "Frequency.Unit"));
-			this.cmbCalc.DataSource = this._Lookups;
-			this.cmbCalc.DisplayMember = "Intervals.IntervalAdjective";
+			this.cmbCalc.DataSource = this._Lookups.Intervals;
+			this.cmbCalc.DisplayMember = "IntervalAdjective";
 			this.cmbCalc.Dock = ((System.Windows.Forms.DockStyle)(resources.GetObject("cmbCalc.Dock")));
 			this.cmbCalc.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
 			this.cmbCalc.Enabled = ((bool)(resources.GetObject("cmbCalc.Enabled")));
@@ -424,7 +431,7 @@ namespace MoneyProfesor
 			this.cmbCalc.Size = ((System.Drawing.Size)(resources.GetObject("cmbCalc.Size")));
 			this.cmbCalc.TabIndex = ((int)(resources.GetObject("cmbCalc.TabIndex")));
 			this.cmbCalc.Text = resources.GetString("cmbCalc.Text");
-			this.cmbCalc.ValueMember = "Intervals.Value";
+			this.cmbCalc.ValueMember = "Value";
 			this.cmbCalc.Visible = ((bool)(resources.GetObject("cmbCalc.Visible")));
 			this.cmbCalc.Validating += new System.ComponentModel.CancelEventHandler(this.cmbCalc_Validating);
 			// 
@@ -503,26 +510,34 @@ namespace MoneyProfesor
 		}
 		#endregion
 
-		internal void BindToDataStructures(Lookups lookups, StudyV1_0 aStudy) {
+		internal void SetStudy(Lookups lookups, StudyV1_0 aStudy) {
 			_Lookups = lookups;
 			_Study = aStudy;
-			lBinder.PerformDataBindings(this.BindingContext, BindingGroupCalc.BindingContext, lookups, BindingGroupCalc);
-			lBinder.PerformDataBindings(this.BindingContext, BindingGroupApply.BindingContext, lookups, BindingGroupApply);
-			lBinder.PerformDataBindings(this.BindingContext, BindingGroupCalc.BindingContext, aStudy, BindingGroupCalc);
-			lBinder.PerformDataBindings(this.BindingContext, BindingGroupApply.BindingContext, aStudy, BindingGroupApply);
+			// The combos list the lookup table itself: Mono's combo box cannot follow a
+			// "Table.Column" member into a DataSet.
+			this.cmbCalc.DataSource = lookups.Intervals;
+			this.cmbApply.DataSource = lookups.Intervals;
+			lBinder.BindControlToDataReader(this.BindingContext, BindingGroupCalc.BindingContext, lookups, BindingGroupCalc);
+			lBinder.BindControlToDataReader(this.BindingContext, BindingGroupApply.BindingContext, lookups, BindingGroupApply);
+			lBinder.BindControlToDataReader(this.BindingContext, BindingGroupCalc.BindingContext, aStudy, BindingGroupCalc);
+			lBinder.BindControlToDataReader(this.BindingContext, BindingGroupApply.BindingContext, aStudy, BindingGroupApply);
 		}
 
-		internal void BindToObject(Event aEvent, MappingManagerStudy objectRowMapping) {
+		internal void SetData(Event aEvent, MappingManagerStudy objectRowMapping) {
 			// The account's InterestCalc is expected to be an Intcalc_Periodic.
 			Intcalc_Periodic lCalc = aEvent.CreatingAction.Account.InterestCalc as Intcalc_Periodic;
-			this.BindToObject(lCalc, objectRowMapping);
+			this.SetData(lCalc, objectRowMapping);
 		}
 
-		internal void BindToObject(Intcalc_Periodic calc, MappingManagerStudy objectRowMapping) {
+		internal void SetData(Intcalc_Periodic calc, MappingManagerStudy objectRowMapping) {
 			System.Data.DataRow lRowCalc = objectRowMapping.GetRowForObject(calc.FrequencyCalc);
 			System.Data.DataRow lRowApply = objectRowMapping.GetRowForObject(calc.FrequencyApply);
-			lBinder.PerformDataBinding(this.BindingManagerBaseCalc, lRowCalc);
-			lBinder.PerformDataBinding(this.BindingManagerBaseApply, lRowApply);
+			lBinder.AutosetPositionInManager(this.BindingManagerBaseCalc, lRowCalc);
+			lBinder.AutosetPositionInManager(this.BindingManagerBaseApply, lRowApply);
+			// Mono's bindings write straight into the row; an open edit keeps the changes proposed
+			// until OnClosing ends or cancels it.
+			((DataRowView)this.BindingManagerBaseCalc.Current).BeginEdit();
+			((DataRowView)this.BindingManagerBaseApply.Current).BeginEdit();
 		}
 
 
