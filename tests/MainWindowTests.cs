@@ -160,7 +160,7 @@ namespace MoneyProfesor.Tests
 		}
 
 		[Fact]
-		public void SaveAndSaveAsShowTheTrialMessageAndAChangedStudyAsksToSaveOnClose()
+		public void SaveAndPrintShowTheTrialMessageAndAChangedStudyAsksToSaveOnClose()
 		{
 			frmMain main = Main();
 			Modal(delegate { Click(main, "Open..."); }, Choose(study));
@@ -168,8 +168,9 @@ namespace MoneyProfesor.Tests
 			StudyV1_0 data = (StudyV1_0)Field(main, "dataset1");
 			data.Scenario[0].Name = "Changed";
 
-			List<string> seen = Modal(delegate { Click(main, "Save"); Click(main, "Save As..."); }, Press("OK"), Press("OK"));
-			Assert.All(seen, text => Assert.StartsWith("Sorry, the Save", text));
+			List<string> seen = Modal(delegate { foreach (string key in new[] { "Save", "Save As...", "Print", "Print Preview" }) Click(main, key); },
+				Press("OK"), Press("OK"), Press("OK"), Press("OK"));
+			Assert.All(seen, text => Assert.StartsWith("Sorry, the ", text));
 			Assert.Equal(before, File.ReadAllText(study));
 
 			IntPtr handle = main.Handle;
