@@ -213,5 +213,40 @@ namespace MoneyProfesor.Tests
 				Assert.True(((RoamingOptions)Field(main, "appOptions")).Options[0].ShowWelcomeWizard);
 			}
 		}
+
+		[Fact]
+		public void NewScenarioWizardCommitsItsRowsOnFinishAndLeavesTheStudyUnchangedOnCancel()
+		{
+			using (frmMain main = Main()) {
+				StudyV1_0 data = (StudyV1_0)Field(main, "dataset1");
+				Modal(delegate { Click(main, "New Scenario"); }, delegate (Form wizard) {
+					wizard.BeginInvoke((MethodInvoker)((Button)wizard.Controls.Find("cmdCancel", true)[0]).PerformClick);
+				});
+				Assert.Equal(0, data.Scenario.Count + data.Action.Count + data.Frequency.Count + data.Intcalc_Periodic.Count);
+
+				Modal(delegate { Click(main, "New Scenario"); }, delegate (Form wizard) {
+					wizard.BeginInvoke((MethodInvoker)delegate {
+						// each page is typed into while it shows, then Next moves on
+						foreach (string[] typed in new[] { new[] { "txtName", "Savings" }, new[] { "txtInitialBalance", "2500" }, new[] { "txtInterestRate", "4.5" } }) {
+							((Button)wizard.Controls.Find("cmdNext", true)[0]).PerformClick();
+							wizard.Controls.Find(typed[0], true)[0].Text = typed[1];
+							wizard.ValidateChildren();
+						}
+						((Button)wizard.Controls.Find("cmdNext", true)[0]).PerformClick();
+						((Button)wizard.Controls.Find("cmdFinish", true)[0]).PerformClick();
+					});
+				});
+				Assert.Equal("Savings", data.Scenario[0].Name);
+				Assert.Equal(data.Scenario[0].StartDate.AddYears(10), data.Scenario[0].EndDate);
+				StudyV1_0.ActionRow[] actions = data.Scenario[0].GetActionRows();
+				Array.Sort(actions, (a, b) => string.CompareOrdinal(a.ActionType, b.ActionType));
+				Assert.Equal(new[] { "Actn_InterestRateChange", "Actn_Payment" }, Array.ConvertAll(actions, a => a.ActionType));
+				Assert.Equal(new[] { 4.5, 0 }, Array.ConvertAll(actions, a => a.InterestRate));
+				Assert.Equal(new[] { 0, 2500.0 }, Array.ConvertAll(actions, a => a.GrossAmount));
+				Assert.Equal(4, data.Frequency.Count);
+				Assert.Equal(data.Intcalc_Periodic[0].IntcalcID, data.Scenario[0].IntcalcID);
+				Assert.Equal(new[] { "Savings" }, Array.ConvertAll(main.MdiChildren, f => f.Text));
+			}
+		}
 	}
 }

@@ -32,6 +32,12 @@ namespace MoneyProfesor {
 			
 			foreach(Control c in parentControl.Controls)
 			{
+				// Mono's controls keep the context they first read, and a binding keeps the manager
+				// it was made with, so the child takes its parent's context before its bindings are
+				// rebuilt.
+				if(oldContext == null || oldContext == c.BindingContext)
+					c.BindingContext = parentControl.BindingContext;
+
 				// Controls exposing a DataSource of the same DataSet type are
 				// pointed to the new DataSet. Reflection is used to find the property.
 				PropertyInfo pi = c.GetType().GetProperty( "DataSource" );
