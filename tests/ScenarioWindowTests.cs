@@ -240,9 +240,12 @@ namespace MoneyProfesor.Tests
 		public void InterestDialogRefusesApplyingMoreOftenThanCalculating()
 		{
 			bool keptOpen = false;
+			object shownCalc = null, shownApply = null;
 			ClickEvent("Interest Applied");
 			WhenShown(f => f is frmPropertiesInterestCalc, f =>
 			{
+				shownCalc = Field<ComboBox>(f, "cmbCalc").SelectedValue;
+				shownApply = Field<ComboBox>(f, "cmbApply").SelectedValue;
 				Field<ComboBox>(f, "cmbCalc").SelectedValue = 4;
 				f.ValidateChildren();
 				Field<Button>(f, "cmdOK").PerformClick();
@@ -253,6 +256,8 @@ namespace MoneyProfesor.Tests
 			});
 			Field<MenuItem>("menuItemProperties").PerformClick();
 			Idle();
+			// each group shows its own frequency row: calculated daily, applied monthly
+			Assert.Equal(new object[] { 1, 3 }, new[] { shownCalc, shownApply });
 			Assert.True(keptOpen);
 			Assert.Equal("Interest: calculated annually, applied annually", Field<Infragistics.Win.Misc.UltraLabel>("ultraLabel1").Text);
 			Assert.Equal(4, study.Frequency[0].Unit);

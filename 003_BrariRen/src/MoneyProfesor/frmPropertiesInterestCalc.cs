@@ -49,10 +49,6 @@ namespace MoneyProfesor
 			// the same row.
 			BindingGroupCalc.BindingContext = new System.Windows.Forms.BindingContext();
 			BindingGroupApply.BindingContext= new System.Windows.Forms.BindingContext();
-			// Mono's controls keep the context they first read from their parent, so the controls in
-			// each group are handed the group's context as well.
-			foreach (Control c in BindingGroupCalc.Controls) c.BindingContext = BindingGroupCalc.BindingContext;
-			foreach (Control c in BindingGroupApply.Controls) c.BindingContext = BindingGroupApply.BindingContext;
 
 			lBinder = new BindingHelper();
 		}
