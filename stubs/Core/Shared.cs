@@ -6,21 +6,8 @@ using System.ComponentModel.Design.Serialization;
 
 namespace Infragistics.Shared
 {
-	public abstract class DisposableObject : IDisposable
+	public abstract class DisposableObject
 	{
-		private bool disposed;
-
-		public bool Disposed { get { return this.disposed; } }
-
-		public void Dispose()
-		{
-			if (this.disposed) return;
-			this.disposed = true;
-			this.OnDispose();
-		}
-
-		protected virtual void OnDispose() { }
-
 		/// <summary>True when the type's assembly is signed with the same public key as this one.</summary>
 		public static bool HasSamePublicKey(Type type)
 		{
@@ -36,45 +23,22 @@ namespace Infragistics.Shared
 	}
 
 	/// <summary>Describes a product a component ships with.</summary>
-	public abstract class UltraProductInfoBase
-	{
-		public abstract string ProductName { get; }
-	}
+	public abstract class UltraProductInfoBase { }
 
 	public class UltraProductInfo : UltraProductInfoBase
 	{
-		private readonly string name;
-
 		public UltraProductInfo(string name, string registryName, string productCode, Guid productId, bool isSuite, byte majorVersion, byte minorVersion)
 		{
-			this.name = name;
-			this.RegistryName = registryName;
-			this.ProductCode = productCode;
-			this.ProductId = productId;
-			this.IsSuite = isSuite;
-			this.MajorVersion = majorVersion;
-			this.MinorVersion = minorVersion;
 		}
-
-		public override string ProductName { get { return this.name; } }
-		public readonly string RegistryName, ProductCode;
-		public readonly Guid ProductId;
-		public readonly bool IsSuite;
-		public readonly byte MajorVersion, MinorVersion;
 	}
 
-	/// <summary>Metadata naming the component and the products it is licensed with.</summary>
+	/// <summary>Metadata: the products a component is licensed with.</summary>
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = false)]
 	public abstract class UltraLicenseBaseAttribute : Attribute
 	{
-		private readonly string componentName;
-
 		protected UltraLicenseBaseAttribute(string componentName)
 		{
-			this.componentName = componentName;
 		}
-
-		public string ComponentName { get { return this.componentName; } }
 
 		public abstract UltraProductInfoBase[] GetLicensedWithProducts();
 	}

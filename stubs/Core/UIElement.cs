@@ -15,7 +15,6 @@ namespace Infragistics.Win
 		public Graphics Graphics;
 		public DrawPhase DrawPhase;
 		public AppearanceData AppearanceData;
-		public Rectangle ElementDrawingRect { get { return this.Element.Rect; } }
 	}
 
 	/// <summary>Lets an owner take over phases of drawing elements.</summary>
@@ -408,8 +407,6 @@ namespace Infragistics.Win
 		protected virtual bool SupportsHorizontalMousePanning { get { return false; } }
 
 		protected virtual void OnMousePanVertical(int delta) { }
-
-		protected virtual void OnMousePanHorizontal(int delta) { }
 
 		/// <summary>Called before a press goes to the element under the mouse; true stops it.</summary>
 		protected virtual bool OnPreMouseDown(ref MouseMessageInfo msgInfo) { return false; }

@@ -81,8 +81,6 @@ namespace Infragistics.Win.Misc
 		public event CancelEventHandler DroppingDown;
 		public event EventHandler ClosedUp;
 
-		public bool IsDroppedDown { get { return this.droppedDown; } }
-
 		public void DropDown()
 		{
 			if (this.droppedDown)

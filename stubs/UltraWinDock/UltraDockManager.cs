@@ -13,7 +13,7 @@ namespace Infragistics.Win.UltraWinDock
 
 	public class PaneSettings
 	{
-		public AppearanceBase Appearance, TabAppearance, CaptionAppearance;
+		public AppearanceBase Appearance, TabAppearance;
 	}
 
 	public abstract class DockablePaneBase
@@ -368,8 +368,6 @@ namespace Infragistics.Win.UltraWinDock
 		private DockableControlPane pane;
 
 		public UltraDockManager Owner;
-
-		public DockableControlPane Pane { get { return this.pane; } }
 
 		internal void Attach(DockableControlPane pane)
 		{

@@ -76,11 +76,6 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			base.RemoveItem(index);
 			this.explorerBar.DirtyAll();
 		}
-
-		protected override void ClearItems()
-		{
-			while (this.Count > 0) this.RemoveItem(this.Count - 1);
-		}
 	}
 
 	public class UltraExplorerBarItemsCollection : Collection<UltraExplorerBarItem>

@@ -65,7 +65,6 @@ namespace Infragistics.Win.UltraWinGrid
 	public class UltraGridBand
 	{
 		private readonly string key;
-		internal readonly int ParentIndex;
 		internal int Index;
 		internal DataRelation Relation;
 		internal List<UltraGridColumn> Shown = new List<UltraGridColumn>();
@@ -73,7 +72,6 @@ namespace Infragistics.Win.UltraWinGrid
 		public UltraGridBand(string key, int parentIndex)
 		{
 			this.key = key;
-			this.ParentIndex = parentIndex;
 		}
 
 		public string Key { get { return this.key; } }

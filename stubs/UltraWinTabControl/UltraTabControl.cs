@@ -11,10 +11,7 @@ namespace Infragistics.Win.UltraWinTabControl
 	public enum UltraTabControlStyle { Default, Flat, PropertyPage, Wizard, VisioBenefitsPage }
 
 	/// <summary>The page of one tab.</summary>
-	public class UltraTabPageControl : Panel
-	{
-		public UltraTab Tab;
-	}
+	public class UltraTabPageControl : Panel { }
 
 	/// <summary>Controls shown on every tab's page.</summary>
 	public class UltraTabSharedControlsPage : Panel { }
@@ -30,7 +27,7 @@ namespace Infragistics.Win.UltraWinTabControl
 		public UltraTabPageControl TabPage
 		{
 			get { return this.tabPage; }
-			set { this.tabPage = value; if (value != null) value.Tab = this; }
+			set { this.tabPage = value; }
 		}
 
 		public int Index { get { return this.owner == null ? -1 : this.owner.Tabs.IndexOf(this); } }
@@ -102,8 +99,6 @@ namespace Infragistics.Win.UltraWinTabControl
 
 		public readonly UltraTabsCollection Tabs;
 
-		public event EventHandler SelectedTabChanged;
-
 		void ISupportInitialize.BeginInit() { }
 		void ISupportInitialize.EndInit() { this.TabsChanged(); }
 
@@ -129,8 +124,6 @@ namespace Infragistics.Win.UltraWinTabControl
 				this.selectedTab = value;
 				this.LayoutPages();
 				this.Invalidate();
-				if (this.SelectedTabChanged != null)
-					this.SelectedTabChanged(this, EventArgs.Empty);
 			}
 		}
 
