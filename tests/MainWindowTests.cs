@@ -224,10 +224,10 @@ namespace MoneyProfesor.Tests
 				});
 				Assert.Equal(0, data.Scenario.Count + data.Action.Count + data.Frequency.Count + data.Intcalc_Periodic.Count);
 
-				Modal(delegate { Click(main, "New Scenario"); }, delegate (Form wizard) {
+				// each page is typed into while it shows, then Next moves on
+				Action<string, string, string> finish = (name, balance, rate) => Modal(delegate { Click(main, "New Scenario"); }, delegate (Form wizard) {
 					wizard.BeginInvoke((MethodInvoker)delegate {
-						// each page is typed into while it shows, then Next moves on
-						foreach (string[] typed in new[] { new[] { "txtName", "Savings" }, new[] { "txtInitialBalance", "2500" }, new[] { "txtInterestRate", "4.5" } }) {
+						foreach (string[] typed in new[] { new[] { "txtName", name }, new[] { "txtInitialBalance", balance }, new[] { "txtInterestRate", rate } }) {
 							((Button)wizard.Controls.Find("cmdNext", true)[0]).PerformClick();
 							wizard.Controls.Find(typed[0], true)[0].Text = typed[1];
 							wizard.ValidateChildren();
@@ -236,6 +236,9 @@ namespace MoneyProfesor.Tests
 						((Button)wizard.Controls.Find("cmdFinish", true)[0]).PerformClick();
 					});
 				});
+				finish("Savings", "2500", "4.5");
+				// a second run edits only its own new rows
+				finish("Loan", "8250.5", "6.5");
 				Assert.Equal("Savings", data.Scenario[0].Name);
 				Assert.Equal(data.Scenario[0].StartDate.AddYears(10), data.Scenario[0].EndDate);
 				StudyV1_0.ActionRow[] actions = data.Scenario[0].GetActionRows();
@@ -243,9 +246,11 @@ namespace MoneyProfesor.Tests
 				Assert.Equal(new[] { "Actn_InterestRateChange", "Actn_Payment" }, Array.ConvertAll(actions, a => a.ActionType));
 				Assert.Equal(new[] { 4.5, 0 }, Array.ConvertAll(actions, a => a.InterestRate));
 				Assert.Equal(new[] { 0, 2500.0 }, Array.ConvertAll(actions, a => a.GrossAmount));
-				Assert.Equal(4, data.Frequency.Count);
+				Assert.Equal(8, data.Frequency.Count);
 				Assert.Equal(data.Intcalc_Periodic[0].IntcalcID, data.Scenario[0].IntcalcID);
-				Assert.Equal(new[] { "Savings" }, Array.ConvertAll(main.MdiChildren, f => f.Text));
+				Assert.Equal("Loan", data.Scenario[1].Name);
+				Assert.Equal(new[] { 6.5, 8250.5 }, Array.ConvertAll(data.Scenario[1].GetActionRows(), a => a.InterestRate + a.GrossAmount));
+				Assert.Equal(new[] { "Savings", "Loan" }, Array.ConvertAll(main.MdiChildren, f => f.Text));
 			}
 		}
 	}

@@ -179,12 +179,13 @@ namespace MoneyProfesor.Tests
 		}
 
 		[Fact]
-		public void ChangingTheEndDateRecomputes()
+		public void ChangingTheEndDateRecomputesAndReachesTheStudy()
 		{
 			Field<Infragistics.Win.UltraWinEditors.UltraDateTimeEditor>("dtEnd").DateTime = new DateTime(2023, 2, 15);
 			Idle();
 			Assert.Equal(2, Schedule().Length);
 			Assert.Equal("Scenario 1, final balance: " + Money(3013.460732), Field<Label>("labTotal").Text);
+			Assert.Equal(new DateTime(2023, 2, 15), scenarioRow.EndDate);
 		}
 
 		[Fact]

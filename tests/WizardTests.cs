@@ -51,7 +51,7 @@ namespace MoneyProfesor.Tests
 		}
 
 		[Fact]
-		public void WelcomeCheckBoxWritesTheShowWelcomeWizardOption()
+		public void WelcomeCheckBoxWritesTheShowWelcomeWizardOptionAndOptionsCancelKeepsIt()
 		{
 			using (WelcomeWizard wizard = new WelcomeWizard())
 			{
@@ -66,6 +66,18 @@ namespace MoneyProfesor.Tests
 				wizard.ValidateChildren();
 				Assert.False(wizard._roamingOptions.Options[0].ShowWelcomeWizard);
 				Assert.True(wizard.ChkFinish.Checked);
+
+				// a finished wizard's choice stands when Options is cancelled untouched
+				wizard.DialogResult = DialogResult.OK;
+				wizard.Close();
+				using (frmOptions options = new frmOptions(null))
+				{
+					options.Options = wizard._roamingOptions;
+					options.Show();
+					options.DialogResult = DialogResult.Cancel;
+					options.Close();
+				}
+				Assert.False(wizard._roamingOptions.Options[0].ShowWelcomeWizard);
 			}
 		}
 

@@ -128,6 +128,15 @@ namespace MoneyProfesor
 			base.OnLoad (e);
 		}
 
+		protected override void OnClosed(EventArgs e)
+		{
+			// The "Always show this" box edits the shared options row; a finished wizard's choice
+			// stands, so a later Options Cancel undoes only its own changes.
+			if(this.DialogResult == DialogResult.OK)
+				this.BindingContext[this._roamingOptions, "Options"].EndCurrentEdit();
+			base.OnClosed(e);
+		}
+
 		#region Windows Form Designer generated code
 		/// <summary>
 		/// Required method for Designer support - do not modify

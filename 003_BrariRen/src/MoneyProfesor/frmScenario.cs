@@ -810,6 +810,7 @@ namespace MoneyProfesor
 				{
 					RefreshDates();
 					RequestTransactionRegeneration();
+					m_xScenario.EndDate = this.dtEnd.DateTime.Date;
 					this.m_xMapper.PushData(m_xScenario,false);
 				}
 				
@@ -1299,6 +1300,7 @@ namespace MoneyProfesor
 			{
 				RefreshDates();
 				RequestTransactionRegeneration();
+				m_xScenario.EndDate = this.dtEnd.DateTime.Date;
 				this.m_xMapper.PushData(m_xScenario,false);
 			}
 		}
