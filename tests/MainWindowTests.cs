@@ -62,6 +62,14 @@ namespace MoneyProfesor.Tests
 			return main;
 		}
 
+		// The main window shown, its OnLoad doing what it does once the check has passed.
+		class ShownMain : frmMain
+		{
+			public ShownMain(ApplicationLicensing licence) : base(licence) { }
+
+			protected override void OnLoad(EventArgs e) { Start(this); }
+		}
+
 		// What OnLoad does once the check has passed: the Load event, then the settings.
 		static PersistanceManager Start(frmMain main)
 		{
@@ -187,6 +195,7 @@ namespace MoneyProfesor.Tests
 			using (frmMain main = Main()) {
 				PersistanceManager pm = Start(main);
 				main.Size = new System.Drawing.Size(700, 500);
+				main.Location = new System.Drawing.Point(50, 40);
 				main.ultraToolbarsManager1.Toolbars["Standard"].Visible = false;
 				Modal(delegate { Click(main, "Options..."); }, delegate (Form options) {
 					((CheckBox)options.Controls["checkBoxWelcome"]).Checked = false;
@@ -195,9 +204,11 @@ namespace MoneyProfesor.Tests
 				});
 				pm.Serialize();
 			}
-			using (frmMain main = Main()) {
-				Start(main);
+			using (frmMain main = new ShownMain(licence)) {
+				((Form)Field(main, "Splash")).Dispose();
+				main.Show();
 				Assert.Equal(new System.Drawing.Size(700, 500), main.Size);
+				Assert.Equal(new System.Drawing.Point(50, 40), main.Location);
 				Assert.False(main.ultraToolbarsManager1.Toolbars["Standard"].Visible);
 				Assert.False(((RoamingOptions)Field(main, "appOptions")).Options[0].ShowWelcomeWizard);
 

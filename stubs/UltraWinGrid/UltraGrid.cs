@@ -336,8 +336,10 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			if (this.updating > 0)
 				return;
-			this.UpdateScrollBars();
+			// The drawn rows go stale first: changing the scroll bars may paint, and must not draw
+			// the rows of a table no longer bound.
 			this.Root.DirtyChildElements(true);
+			this.UpdateScrollBars();
 		}
 
 		internal void SetFirstLine(int line, bool byUser)
@@ -519,16 +521,18 @@ namespace Infragistics.Win.UltraWinGrid
 			doc.BeginPrint += (s, e) => this.printLine = 0;
 			doc.PrintPage += (s, e) =>
 			{
-				// A printer's page is drawn in points scaled back to hundredths of an inch, with the
-				// font enlarged to match: under Mono text there ignores the page unit, and this
-				// places it right everywhere. A preview's page needs no such care.
+				// A printer's page is drawn in points scaled back to hundredths of an inch: under Mono
+				// text there ignores the page unit, and this places it right everywhere. Mono hands
+				// every page the same Graphics, so the last page's scale goes first. A preview's page
+				// needs no such care.
 				float scale = doc.PrintController.IsPreview ? 1f : 0.72f;
 				if (scale != 1f)
 				{
+					e.Graphics.ResetTransform();
 					e.Graphics.PageUnit = GraphicsUnit.Point;
 					e.Graphics.ScaleTransform(scale, scale);
 				}
-				this.PrintFont = new Font(this.Font.FontFamily, this.Font.SizeInPoints / scale, this.Font.Style);
+				this.PrintFont = new Font(this.Font.FontFamily, this.Font.SizeInPoints, this.Font.Style);
 				Rectangle m = e.MarginBounds;
 				int y = m.Top;
 				while (this.printLine < this.Lines.Count)

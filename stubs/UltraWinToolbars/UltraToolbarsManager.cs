@@ -280,8 +280,9 @@ namespace Infragistics.Win.UltraWinToolbars
 				};
 			}
 			this.items[item] = root;
-			target.Add(item);
+			// Shown before it is added: Mono registers a menu item's shortcut only as it is added.
 			this.Show(item, root, inMenu);
+			target.Add(item);
 		}
 
 		/// <summary>(Re)makes a menu's entries, so list tools and visibility are current when it opens.</summary>

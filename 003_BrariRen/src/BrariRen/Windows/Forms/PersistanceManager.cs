@@ -219,6 +219,8 @@ namespace BrariRen.Windows.Forms
             {
                 if (this.LocalUserSettings.ContainsKey(ManagedFormLocation))
                 {
+                    // Mono places a form by its StartPosition after OnLoad, over the place set here.
+                    this.ManagedForm.StartPosition = FormStartPosition.Manual;
                     this.ManagedForm.Location = (System.Drawing.Point)this.LocalUserSettings[ManagedFormLocation];
                 }
 
