@@ -532,7 +532,7 @@ namespace Infragistics.Win.UltraWinGrid
 					e.Graphics.PageUnit = GraphicsUnit.Point;
 					e.Graphics.ScaleTransform(scale, scale);
 				}
-				this.PrintFont = new Font(this.Font.FontFamily, this.Font.SizeInPoints, this.Font.Style);
+				this.PrintFont = this.Font;
 				Rectangle m = e.MarginBounds;
 				int y = m.Top;
 				while (this.printLine < this.Lines.Count)
@@ -548,7 +548,6 @@ namespace Infragistics.Win.UltraWinGrid
 					this.printLine++;
 				}
 				e.HasMorePages = this.printLine < this.Lines.Count;
-				this.PrintFont.Dispose();
 				this.PrintFont = null;
 			};
 			return doc;

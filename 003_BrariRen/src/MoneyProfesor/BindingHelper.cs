@@ -55,14 +55,14 @@ namespace MoneyProfesor {
 				ArrayList aBindings = new ArrayList();
 				aBindings.AddRange(c.DataBindings);
 				// Bindings are copied out before clearing because the collection cannot be changed
-				// while it is enumerated. Mono leaves a removed binding hooked to its control, writing
-				// on Validating into the row it stood on, so the old ones stop writing first.
-				foreach(Binding objBinding in aBindings)
-					objBinding.DataSourceUpdateMode = DataSourceUpdateMode.Never;
+				// while it is enumerated.
 				c.DataBindings.Clear();
 				
 				foreach(Binding objBinding in aBindings)
 				{
+					// Mono leaves a removed binding hooked to its control, writing on Validating into
+					// the row it stood on, so the old one stops writing.
+					objBinding.DataSourceUpdateMode = DataSourceUpdateMode.Never;
 					object newDataSource = objBinding.DataSource;
 					Type dataSourceType = objBinding.DataSource.GetType();
 					
