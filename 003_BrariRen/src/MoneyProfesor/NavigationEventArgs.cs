@@ -66,10 +66,6 @@ namespace MoneyProfesor
 			{
 				return this.newIndex;
 			}
-			set
-			{
-				this.newIndex = value;
-			}
 		}
 	}
 }
