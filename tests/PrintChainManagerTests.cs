@@ -14,7 +14,10 @@ namespace MoneyProfesor.Tests
 		{
 			public int Run()
 			{
-				OnBeginPrint(new PrintEventArgs());
+				PrintEventArgs begin = new PrintEventArgs();
+				OnBeginPrint(begin);
+				if (begin.Cancel)
+					return 0;
 				PrintPageEventArgs e;
 				do
 				{
@@ -79,6 +82,12 @@ namespace MoneyProfesor.Tests
 			Assert.Equal(1, chain.Run());
 			Assert.DoesNotContain("B.page1", log);
 			Assert.Contains("A.end", log);
+
+			// the first document cancels as printing begins: no page is printed
+			log.Clear();
+			chain = Make(log, new Doc { Height = 300, CancelAtBegin = true }, new Doc { Height = 200 });
+			Assert.Equal(0, chain.Run());
+			Assert.DoesNotContain("A.page1", log);
 		}
 	}
 }

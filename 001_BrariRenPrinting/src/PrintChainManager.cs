@@ -212,6 +212,7 @@ namespace BrariRen.Printing
 			// Activates the first document before any page is printed; with an empty collection
 			// the active document stays null and pages print nothing from the chain.
 			InitAnotherChainedDocument( ref moreDocuments, ref moreToPrint, ref cancel );
+			e.Cancel |= cancel;
 		}
 
 		/// <summary>
@@ -225,6 +226,12 @@ namespace BrariRen.Printing
 		/// </remarks>
 		protected override void OnEndPrint(PrintEventArgs e)
 		{
+			// A print stopped early (cancelled) still ends the document it was on; one that ran to
+			// the end has already ended its last document.
+			if( m_activeDocument != null && m_activeDocumentIndex < m_chainedDocuments.Count )
+			{
+				m_activeDocument.ChainEndPrint( new PrintEventArgs() );
+			}
 			base.OnEndPrint(e);
 		}
 
@@ -332,6 +339,11 @@ namespace BrariRen.Printing
 							e.HasMorePages = false;
 
 							r = m_activeDocument.ChainPrintPage( e, docB );
+							// As for the first document, an empty return means the whole band was used.
+							if( r == Rectangle.Empty )
+							{
+								r = docB;
+							}
 
 							// The returned height accumulates regardless of where the returned
 							// rectangle lies, so a document must return only the area it actually
