@@ -97,6 +97,10 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			{
 				DesignerVerbCollection verbs = base.Verbs;				
 
+				// As in SelectionRules: a container not yet in a bar has only the base verbs.
+				if ( null == this.ExplorerBarContainerControl.ExplorerBar )
+					return verbs;
+
 				if ( !this.customVerbsAdded && null != verbs )
 				{
 					this.ExplorerBarContainerControl.ExplorerBar.ContextMenuManager.AddVerbsToVerbsCollection( verbs );
