@@ -169,6 +169,15 @@ namespace MoneyProfesor.Tests
 		}
 
 		[Fact]
+		public void InitialiseWithGraphPointsMakesThemTheRateChanges()
+		{
+			Scenario s = NewScenario(5.25);
+			s.Initialise(Jan1, new DateTime(2023, 3, 31), Calculator(Freq_EveryInterval.INTERVALUNIT.Day), new ArrayList { new DataPoint(Jan1, 2) });
+			Assert.Equal("01-01", Dates(s.Statement, typeof(Evt_InterestRateChange), null));
+			Assert.Equal(3000.162766, EndOf(s.Statement, 1, 1), 6);
+		}
+
+		[Fact]
 		public void YearMonthTimeSpanDescriptionCountsTheEndDay()
 		{
 			Scenario s = new Scenario();

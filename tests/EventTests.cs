@@ -22,7 +22,7 @@ namespace MoneyProfesor.Tests
 		[InlineData(2, 0.0, "$0.00")]
 		[InlineData(2, 0.01, "$0.01")]
 		[InlineData(2, 0.003, "< $0.01")]
-		[InlineData(2, -0.003, "< $0.01")]
+		[InlineData(2, -0.003, "< -$0.01")]
 		[InlineData(0, 0.4, "< $1")]
 		public void FormatCurrencyShowsAmountsUnderOneUnitAsLessThanIt(int digits, double value, string text)
 		{

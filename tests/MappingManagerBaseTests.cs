@@ -1,3 +1,4 @@
+using System;
 using System.Collections;
 using System.Data;
 using BrariRen.Data;
@@ -12,6 +13,7 @@ namespace MoneyProfesor.Tests
 			public int Id { get; set; }
 			public string Name { get; set; }
 			public ArrayList Payments { get; } = new ArrayList();
+			public Payment Latest { get; set; }
 		}
 
 		public class Payment
@@ -78,6 +80,29 @@ namespace MoneyProfesor.Tests
 			Assert.Same(added, announced);
 			row["Amount"] = 9.0;
 			Assert.Equal(9.0, added.Amount);
+		}
+
+		[Fact]
+		public void FailedPushesEmptyReferencesAndOrphanRowsLeaveTheMappingWorking()
+		{
+			// a push refused for its missing owner does not stop later pulls
+			Assert.Throws<InvalidOperationException>(() => manager.PushData(new Payment { Amount = 1 }, false));
+			Assert.NotNull(manager.PullData(data.Tables["Owner"]));
+
+			// a payment row without an owner row is deleted
+			DataRow orphan = data.Tables["Payment"].Rows.Add(null, null, 5.0);
+			orphan.AcceptChanges();
+			manager.DeleteData(manager.GetObjectForRow(orphan));
+			Assert.Equal(DataRowState.Deleted, orphan.RowState);
+
+			// an owner whose single-object reference is empty is pushed alone
+			MappingManagerBase single = new MappingManagerBase();
+			single.AddTableTypeMapping(data.Tables["Owner"], typeof(Owner));
+			single.AddTableTypeMapping(data.Tables["Payment"], typeof(Payment));
+			single.AddReferenceProperties(data.Relations[0], typeof(Owner).GetProperty("Latest"), typeof(Payment).GetProperty("Owner"));
+			Owner cy = new Owner { Name = "Cy" };
+			single.PushData(cy, true);
+			Assert.Equal("Cy", single.GetRowForObject(cy)["Name"]);
 		}
 	}
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
@@ -20,6 +21,10 @@ namespace MoneyProfesor.Tests
 		{
 			Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(temp, "data"));
 			Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(temp, "config"));
+			if (BrariRen.Resources.SharedResources.ProjectNameSpace == null)
+				BrariRen.Resources.SharedResources.ProjectNameSpace = "MoneyProfesor";
+			// as frmMain does: the messages for an unreadable file
+			BrariRen.Resources.SharedResources.GetResourceManager("Shared", "PersistanceManager.strings");
 		}
 
 		public void Dispose()
@@ -64,6 +69,19 @@ namespace MoneyProfesor.Tests
 				Assert.Equal(true, pm.RoamingUserSettings["Welcome"]);
 				Assert.Equal(new Size(345, 267), form.Size);
 			}
+		}
+
+		[Fact]
+		public void AFileHoldingOtherTypesIsNotReadBack()
+		{
+			Hashtable other = new Hashtable();
+			other["List"] = new ArrayList { 1 };
+			using (FileStream file = File.Create(LocalFile()))
+				new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Serialize(file, other);
+
+			PersistanceManager pm = Make(null);
+			pm.Deserialize();
+			Assert.False(pm.LocalUserSettings.ContainsKey("List"));
 		}
 
 		[Fact]

@@ -1,7 +1,9 @@
 using System.Drawing.Printing;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Infragistics.Win.UltraWinStatusBar;
+using Infragistics.Win.UltraWinToolbars;
 using Xunit;
 
 namespace MoneyProfesor.Tests
@@ -31,10 +33,10 @@ namespace MoneyProfesor.Tests
 		[Fact]
 		public void PreviewsThreePagesAndPagesThroughThemWithTheToolbar()
 		{
-			int page = 0;
+			int page = 0, pages = 3;
 			PrintDocument doc = new PrintDocument();
 			doc.BeginPrint += delegate { page = 0; };
-			doc.PrintPage += delegate(object s, PrintPageEventArgs e) { e.HasMorePages = ++page < 3; };
+			doc.PrintPage += delegate(object s, PrintPageEventArgs e) { e.HasMorePages = ++page < pages; };
 			using (BrariRen.Windows.Forms.PrintPreviewDialog dlg = new BrariRen.Windows.Forms.PrintPreviewDialog())
 			{
 				dlg.Document = doc;
@@ -61,7 +63,22 @@ namespace MoneyProfesor.Tests
 				// Three pages side by side: all of them show, so there is nothing to go forward to.
 				Find(dlg, "Three Pages").PerformClick();
 				Assert.False(forward.Enabled);
+
+				// a zoom box with no item chosen keeps the zoom
+				BindingFlags bf = BindingFlags.NonPublic | BindingFlags.Instance;
+				PrintPreviewControl preview = (PrintPreviewControl)dlg.GetType().GetField("printPreviewControl1", bf).GetValue(dlg);
+				double zoom = preview.Zoom;
+				UltraToolbarsManager toolbars = (UltraToolbarsManager)dlg.GetType().GetField("toolbarsManager1", bf).GetValue(dlg);
+				((ComboBoxTool)toolbars.Tools["Zoom"]).SelectedIndex = -1;
+				Assert.Equal(zoom, preview.Zoom);
 				dlg.Close();
+
+				// the document printed again after the dialog is gone no longer reaches it
+				dlg.Dispose();
+				pages = 2;
+				doc.PrintController = new PreviewPrintController();
+				doc.Print();
+				Assert.Equal("Page 1 of 3", status.Text);
 			}
 		}
 	}

@@ -267,10 +267,35 @@ namespace MoneyProfesor.Tests
 		[Fact]
 		public void DrawnRatesBecomeRateChangesInTheStatement()
 		{
-			BrariRen.Drawing.GraphEdit graph = form.graphEdit;
+			// a second scenario whose starting rate is set again every month
+			StudyV1_0.ScenarioRow monthlyRow = study.Scenario.AddScenarioRow("Scenario 2", Jan1, new DateTime(2023, 3, 31), scenarioRow.Intcalc_PeriodicRow);
+			study.Action.AddActionRow("Actn_InterestRateChange", "Monthly Rate", null, 0, 5.25, monthlyRow, Freq("Freq_EveryInterval", 3));
+			using (frmScenario monthly = new frmScenario(study, lookups))
+			{
+				monthly.Initialise(monthlyRow, mapper);
+				monthly.Show();
+				Draw(form.graphEdit);
+				Draw(monthly.graphEdit);
+				monthly.OnApplicationIdle(null, EventArgs.Empty);
+			}
+			Idle();
+
+			foreach (StudyV1_0.ScenarioRow row in new[] { scenarioRow, monthlyRow })
+			{
+				string rates = "";
+				foreach (BrariRen.AccountCore.Action a in mapper.PullDataForScenarioRow(row).Actions)
+					if (a is Actn_InterestRateChange)
+						rates += " " + Math.Round(((Actn_InterestRateChange)a).InterestRate);
+				Assert.Equal(" 8 2", rates);
+			}
+			Assert.Contains("Interest Rate Change", string.Join("", Schedule()));
+		}
+
+		/// <summary>A stroke at 8% over the first half of the graph, then at 2%.</summary>
+		static void Draw(BrariRen.Drawing.GraphEdit graph)
+		{
 			Type control = typeof(Control);
 			BindingFlags bf = BindingFlags.NonPublic | BindingFlags.Instance;
-			// A stroke at 8% over the first half of the graph, then at 2%.
 			control.GetMethod("OnMouseDown", bf).Invoke(graph, new object[] { new MouseEventArgs(MouseButtons.Left, 1, graph.MarginWidth + 1, 10, 0) });
 			for (int x = graph.MarginWidth + 1; x < graph.ClientSize.Width - graph.MarginWidth; x += 4)
 			{
@@ -278,14 +303,14 @@ namespace MoneyProfesor.Tests
 				control.GetMethod("OnMouseMove", bf).Invoke(graph, new object[] { new MouseEventArgs(MouseButtons.Left, 0, x, y, 0) });
 			}
 			control.GetMethod("OnMouseUp", bf).Invoke(graph, new object[] { new MouseEventArgs(MouseButtons.Left, 1, graph.Width - graph.MarginWidth, 10, 0) });
-			Idle();
+		}
 
-			string rates = "";
-			foreach (BrariRen.AccountCore.Action a in mapper.PullDataForScenarioRow(scenarioRow).Actions)
-				if (a is Actn_InterestRateChange)
-					rates += " " + Math.Round(((Actn_InterestRateChange)a).InterestRate);
-			Assert.Equal(" 8 2", rates);
-			Assert.Contains("Interest Rate Change", string.Join("", Schedule()));
+		[Fact]
+		public void AClosedWindowNoLongerFollowsTheStudysChanges()
+		{
+			form.Dispose();
+			Delegate handlers = (Delegate)typeof(BrariRen.Data.MappingManagerBase).GetField("MappedObjectChanged", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(mapper);
+			Assert.DoesNotContain(form, Array.ConvertAll(handlers.GetInvocationList(), d => d.Target));
 		}
 
 		[Fact]

@@ -15,6 +15,13 @@ namespace MoneyProfesor.Tests
 			public bool FinishEnabled { get { return cmdFinish.Enabled; } }
 		}
 
+		private class OneStepWizard : frmWizardBase
+		{
+			public OneStepWizard() { ultraTabControl1.Tabs.Add("Only", "Only step"); }
+			public void Next() { cmdNext.PerformClick(); }
+			public bool FinishEnabled { get { return cmdFinish.Enabled; } }
+		}
+
 		[Fact]
 		public void NextAndBackWalkTheTabsThroughStartAndFinishPages()
 		{
@@ -47,6 +54,19 @@ namespace MoneyProfesor.Tests
 				wizard.Next();
 				wizard.Finish();
 				Assert.Equal(DialogResult.OK, wizard.DialogResult);
+			}
+		}
+
+		[Fact]
+		public void NextOnTheStartPageOfAOneStepWizardShowsThatStepBeforeTheFinishPage()
+		{
+			using (OneStepWizard wizard = new OneStepWizard())
+			{
+				wizard.Show();
+				wizard.Next();
+				Assert.False(wizard.FinishEnabled);
+				wizard.Next();
+				Assert.True(wizard.FinishEnabled);
 			}
 		}
 

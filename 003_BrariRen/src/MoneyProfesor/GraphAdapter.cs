@@ -124,56 +124,66 @@ namespace MoneyProfesor
 		public void RefreshStatement()
 		{
 			_isSuppresingEvents = true;
-			
-			// get the statement
-			Statement statement = _scenario.Statement;
-			
-			// Every existing rate action is reset first. Actions left over when there are fewer
-			// points than actions keep StartDate at MaxValue and rate 0; they are never removed.
-			ArrayList irActionList = ExtractIRActions();
-			
-			// update the actions, and make any required ADD or REMOVE calls for the
-			// account
-			for(int i = 0; i < _graphEdit.DataPoints.Count; ++i)
+			try
 			{
-				Actn_InterestRateChange irAction = null;
-				// The getter returns only points within the x-axis range, so points outside it are
-				// never written to actions.
-				DataPoint aDataPoint = _graphEdit.DataPoints[i] as DataPoint;
+				// get the statement
+				Statement statement = _scenario.Statement;
+			
+				// Every existing rate action is reset first. Actions left over when there are fewer
+				// points than actions keep StartDate at MaxValue and rate 0; they are never removed.
+				ArrayList irActionList = ExtractIRActions();
+			
+				// update the actions, and make any required ADD or REMOVE calls for the
+				// account
+				for(int i = 0; i < _graphEdit.DataPoints.Count; ++i)
+				{
+					Actn_InterestRateChange irAction = null;
+					// The getter returns only points within the x-axis range, so points outside it are
+					// never written to actions.
+					DataPoint aDataPoint = _graphEdit.DataPoints[i] as DataPoint;
 
-				// With 3 existing actions and 5 points, points 0 to 2 reuse those actions and
-				// points 3 and 4 get new single-date actions.
-				if(i >= irActionList.Count)
-				{
-					// create a new action
-					irAction = new Actn_InterestRateChange();
-					irAction.Frequency = new Freq_SingleDate(aDataPoint.dateXval);
-					_scenario.Actions.Add(irAction);
-				}
-				else
-				{
-					// update the existing action
-					irAction = irActionList[i] as Actn_InterestRateChange;
-					// A reused action must already have a Freq_SingleDate frequency. Otherwise the
-					// cast gives null and the next line throws.
-					Freq_SingleDate freq = irAction.Frequency as Freq_SingleDate;
-					freq.StartDate = aDataPoint.dateXval;
-				}
+					// With 3 existing actions and 5 points, points 0 to 2 reuse those actions and
+					// points 3 and 4 get new single-date actions.
+					if(i >= irActionList.Count)
+					{
+						// create a new action
+						irAction = new Actn_InterestRateChange();
+						irAction.Frequency = new Freq_SingleDate(aDataPoint.dateXval);
+						_scenario.Actions.Add(irAction);
+					}
+					else
+					{
+						// update the existing action
+						irAction = irActionList[i] as Actn_InterestRateChange;
+						// A reused action with another kind of frequency gets a single-date one, so
+						// it changes the rate once, on the point's date, as drawn.
+						Freq_SingleDate freq = irAction.Frequency as Freq_SingleDate;
+						if(freq == null)
+						{
+							freq = new Freq_SingleDate(aDataPoint.dateXval);
+							irAction.Frequency = freq;
+						}
+						freq.StartDate = aDataPoint.dateXval;
+					}
                                                    
-				// update the action
-				irAction.Account = _scenario;
-				irAction.InterestRate = aDataPoint.dblYval;
+					// update the action
+					irAction.Account = _scenario;
+					irAction.InterestRate = aDataPoint.dblYval;
 				
-				// push the interest rate data
-				_manager.PushData(irAction.Frequency, false);
-				// The frequency is pushed before the action that uses it.
-				_manager.PushData(irAction, false);
+					// push the interest rate data
+					_manager.PushData(irAction.Frequency, false);
+					// The frequency is pushed before the action that uses it.
+					_manager.PushData(irAction, false);
+				}
+
+				// cause any pushes on the statement
+				statement.PopulateFromAccount();
 			}
-
-			// cause any pushes on the statement
-			statement.PopulateFromAccount();
-
-			_isSuppresingEvents = false;
+			finally
+			{
+				// also when a push throws, so later rate changes redraw the graph
+				_isSuppresingEvents = false;
+			}
 		}
 
 		private ArrayList ExtractIRActions()

@@ -115,12 +115,15 @@ namespace MoneyProfesor
 				// Initialise with default start-up actions (e.g. monthly statements)
 				InitSystemActions();
 
+				// OK! We're now initialised! Marked before the refresh, which does nothing until then.
+				m_bInitialised = true;
+
 				// Do initial building of account.
 				// This can be refreshed later with variable ending date...
-				RefreshStatement( dataPointsInterest );
-
-				// OK! We're now initialised!
-				m_bInitialised = true;
+				if (dataPointsInterest != null)
+				{
+					RefreshStatement( dataPointsInterest );
+				}
 			}
 		}
 

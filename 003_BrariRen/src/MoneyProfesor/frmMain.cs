@@ -888,7 +888,15 @@ namespace MoneyProfesor {
 				// at once and the user is asked only one time.
 				if (CloseStudy()) {
 					NewStudy();
-					dataset1.ReadXml(filename);
+					try {
+						dataset1.ReadXml(filename);
+					} catch (Exception exc) {
+						// A damaged file, or one that does not fit the study, leaves the new empty study.
+						dataset1.RejectChanges();
+						MessageBox.Show(string.Format("The file '{0}' could not be opened: {1}", filename, exc.Message),
+							Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+						return false;
+					}
 					// Accepting straight after loading keeps the loaded rows from counting as
 					// unsaved changes in CloseStudy.
 					dataset1.AcceptChanges();
@@ -1021,6 +1029,7 @@ namespace MoneyProfesor {
 				Thread.Sleep(500);
 				NewScenarioWizard();
 			}
+			dlg.Dispose();
 		}
 		
 		#endregion
@@ -1252,6 +1261,7 @@ namespace MoneyProfesor {
 				bmFreqActn1[dataset1, actionTableName].CancelCurrentEdit();
 				this.BindingContext[dataset1, scenarioTableName].CancelCurrentEdit();
 			}
+			dlg.Dispose();
 		}
 
 		#endregion

@@ -67,6 +67,7 @@ namespace MoneyProfesor
 		private int m_iTransactionColumnIndex = -1;
 		private UltraGridCell m_xCellRightClicked = null;
 		private MappingManagerStudy m_xMapper;
+		private MappedObjectChangedEventHandler m_xMappedObjectChanged;
 		private System.Windows.Forms.Panel pnlHeading;
 		private System.Windows.Forms.Panel panel1up;
 		private System.Windows.Forms.PictureBox pictureBoxThumbnail;
@@ -892,6 +893,11 @@ namespace MoneyProfesor
 			// Removing a newly created delegate works because delegate equality compares the
 			// target and the method.
 			System.Windows.Forms.Application.Idle -= new EventHandler(this.OnApplicationIdle);
+			// The study's mapper outlives this window.
+			if(this.m_xMapper != null)
+			{
+				this.m_xMapper.MappedObjectChanged -= this.m_xMappedObjectChanged;
+			}
 			if( disposing )
 			{
 				if(components != null)
@@ -971,7 +977,7 @@ namespace MoneyProfesor
 			this.m_xMapper = mapper;
 			// Changes raised while the graph adapter is writing its own statement are ignored, so
 			// drawing rates does not trigger a rebuild for every point.
-			this.m_xMapper.MappedObjectChanged +=new MappedObjectChangedEventHandler((object sender, MappedObjectChangeEventArgs e) => {
+			this.m_xMappedObjectChanged = new MappedObjectChangedEventHandler((object sender, MappedObjectChangeEventArgs e) => {
 				if(!m_xGraphAdapter.IsUpdatingStatement)
 				{
 					if(IsDataChangeInteresting(e))
@@ -980,6 +986,7 @@ namespace MoneyProfesor
 					}
 				}
 			});
+			this.m_xMapper.MappedObjectChanged += this.m_xMappedObjectChanged;
 			this.m_xScenario = this.m_xMapper.PullDataForScenarioRow(scenarioRow);
 			this.Text = this.m_xScenario.Name;
 			if(this.m_xScenario.StartDate.Date >= DateTime.MinValue) 

@@ -641,15 +641,15 @@ namespace MoneyProfesor
 
 		private int GetPrevTabIndex()
 		{
+			// On the start page tab 0 is already selected, so the first step is tab 0 itself, not
+			// tab 1, even when it is the only tab.
+			if(this.ultraTabControl1.SelectedTab.Index == 0 && this.IndexOfStartFinishPage)
+				return 0;
+
 			// Despite the name, this returns the index of the following tab. On the last tab it
 			// returns EXIT_WIZARD, which leads to the finish page.
 			if(this.ultraTabControl1.SelectedTab.Index.Equals(this.ultraTabControl1.Tabs.Count - 1))
 				return EXIT_WIZARD;
-
-			// On the start page tab 0 is already selected, so the first step is tab 0 itself, not
-			// tab 1.
-			if(this.ultraTabControl1.SelectedTab.Index == 0 && this.IndexOfStartFinishPage)
-				return 0;
 
 			return this.ultraTabControl1.SelectedTab.Index + 1;
 		}

@@ -157,11 +157,11 @@ namespace BrariRen.AccountCore
             {
                 dblMinCurrency = MinCurrencyFromFormatInfo(numberFormatInfo);
             }
-            // Nonzero amounts below one unit show as "< " plus the unit, e.g. 0.003 shows as "<
-            // 0.01" in a two digit currency.
+            // Nonzero amounts below one unit show as "< " plus the unit with the amount's sign,
+            // e.g. 0.003 shows as "< 0.01" and -0.003 as "< -0.01" in a two digit currency.
             if (Math.Abs(val) < dblMinCurrency && val != 0)
             {
-                val = dblMinCurrency;
+                val = Math.Sign(val) * dblMinCurrency;
                 strReturn = "< ";
             }
             strReturn = string.Format(numberFormatInfo,"{0}{1:c}",strReturn,val);

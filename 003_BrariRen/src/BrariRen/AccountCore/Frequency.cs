@@ -39,9 +39,7 @@ namespace BrariRen.AccountCore
 			get {return m_EndDate;}
 			set 
 			{
-				// dtOld is taken from the start date, not the end date, so OnEndDateChanged
-				// receives the old start.
-				DateTime dtOld = m_StartDate;
+				DateTime dtOld = m_EndDate;
 				m_EndDate = value;
 				m_EndDateSet = true;
 				OnEndDateChanged(dtOld, value);

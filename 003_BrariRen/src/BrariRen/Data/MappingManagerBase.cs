@@ -275,10 +275,11 @@ namespace BrariRen.Data
 					if (relation.ChildTable == dataRow.Table)
 					{
 						DataRow parentRow = dataRow.GetParentRow(relation);
-						object parentObject = this.rows2objects[parentRow];
+						// a row without a parent row, or whose parent was never pulled, has no reference to remove
+						object parentObject = parentRow != null ? this.rows2objects[parentRow] : null;
 
                         PropertyInfo parentProperty = GetForwardReferenceProperty(relation);
-                        if (parentProperty != null)
+                        if (parentProperty != null && parentObject != null)
                         {
                             if (parentProperty.PropertyType.GetInterface("IList") != null)
                             {
@@ -306,73 +307,82 @@ namespace BrariRen.Data
 			// prevent recursive calls
 			this.pushingData = true;
 
-			// Create the data row
-			DataRow dataRow = GetRowForObject(dataObject);
-
-			// set the parent relations in the data
-			foreach (DataRelation relation in dataRow.Table.ParentRelations)
+			try
 			{
-                // use the backreference property to establish the relationship
-                PropertyInfo property = GetBackReferenceProperty(relation);
-                if (property != null)
+				// Create the data row
+				DataRow dataRow = GetRowForObject(dataObject);
+
+				// set the parent relations in the data
+				foreach (DataRelation relation in dataRow.Table.ParentRelations)
+				{
+                    // use the backreference property to establish the relationship
+                    PropertyInfo property = GetBackReferenceProperty(relation);
+                    if (property != null)
+                    {
+                        object parentObject = property.GetValue(dataObject, null);
+                        if (parentObject != null && this.objects2rows.Contains(parentObject))
+                        {
+                            DataRow parentRow = (DataRow)this.objects2rows[parentObject];
+                            dataRow.SetParentRow(parentRow, relation);
+                        }
+                        else
+                        {
+                            if (parentObject == null)
+                            {
+                                throw new InvalidOperationException(string.Format("PushData(): {0}.{1} is null. Make sure the back reference property is setup before calling PushData.", dataObject.GetType().Name, property.Name));
+                            }
+                            else if (!this.objects2rows.Contains(parentObject))
+                            {
+                                throw new InvalidOperationException(string.Format("PushData(): DataRow corresponding to {0}.{1} doesn't exist. Make sure rows in parent tables are present before calling PushData.", dataObject.GetType().Name, property.Name));
+                            }
+                        }
+                    }
+				}
+
+                // set the fields in the data
+                InternalSetRow(dataRow, dataObject);
+
+                // add the row to the table
+                if (dataRow.RowState.Equals(DataRowState.Detached))
                 {
-                    object parentObject = property.GetValue(dataObject, null);
-                    if (parentObject != null && this.objects2rows.Contains(parentObject))
-                    {
-                        DataRow parentRow = (DataRow)this.objects2rows[parentObject];
-                        dataRow.SetParentRow(parentRow, relation);
-                    }
-                    else
-                    {
-                        if (parentObject == null)
-                        {
-                            throw new InvalidOperationException(string.Format("PushData(): {0}.{1} is null. Make sure the back reference property is setup before calling PushData.", dataObject.GetType().Name, property.Name));
-                        }
-                        else if (!this.objects2rows.Contains(parentObject))
-                        {
-                            throw new InvalidOperationException(string.Format("PushData(): DataRow corresponding to {0}.{1} doesn't exist. Make sure rows in parent tables are present before calling PushData.", dataObject.GetType().Name, property.Name));
-                        }
-                    }
+                    dataRow.Table.Rows.Add(dataRow);
                 }
-			}
 
-            // set the fields in the data
-            InternalSetRow(dataRow, dataObject);
-
-            // add the row to the table
-            if (dataRow.RowState.Equals(DataRowState.Detached))
-            {
-                dataRow.Table.Rows.Add(dataRow);
-            }
-
-            if (updateRelated)
-            {
-                // push related objects based on forward reference properties
-                foreach (DataRelation relation in dataRow.Table.ChildRelations)
+                if (updateRelated)
                 {
-                    PropertyInfo property = GetForwardReferenceProperty(relation);
-					if (property != null)
-					{
-						if (property.PropertyType.GetInterface("IList") != null)
+                    // push related objects based on forward reference properties
+                    foreach (DataRelation relation in dataRow.Table.ChildRelations)
+                    {
+                        PropertyInfo property = GetForwardReferenceProperty(relation);
+						if (property != null)
 						{
-							// collection 
-							IList list = (IList)property.GetValue(dataObject, null);
-							foreach (object childObject in list)
+							if (property.PropertyType.GetInterface("IList") != null)
 							{
-								PushData(childObject, updateRelated);
+								// collection 
+								IList list = (IList)property.GetValue(dataObject, null);
+								foreach (object childObject in list)
+								{
+									PushData(childObject, updateRelated);
+								}
 							}
-						}
-						else
-						{
-							// object reference
-							object childObject = property.GetValue(dataObject, null);
-							PushData(childObject, updateRelated);
+							else
+							{
+								// object reference
+								object childObject = property.GetValue(dataObject, null);
+								if (childObject != null)
+								{
+									PushData(childObject, updateRelated);
+								}
+							}
 						}
 					}
 				}
 			}
-			// end the recursive calls
-			this.pushingData = false;
+			finally
+			{
+				// end the recursive calls, also when the push throws
+				this.pushingData = false;
+			}
 		}
 		#endregion
 
@@ -709,6 +719,14 @@ namespace BrariRen.Data
 			if (this.table2type.Contains(table))
 			{
 				this.table2type.Remove(table);
+				// the types mapped to the table go with it
+				foreach (object type in new ArrayList(this.type2table.Keys))
+				{
+					if (this.type2table[type] == table)
+					{
+						this.type2table.Remove(type);
+					}
+				}
 				DetachTableHandlers(table);
 			}
 		}

@@ -426,6 +426,8 @@ namespace BrariRen.Drawing
 
 			if(drawAxes)
 				g.SetClip(r2, CombineMode.Replace);
+			// SetClip keeps its own copy of the region
+			r2.Dispose();
 			if(drawData)
 			{
 				// Margins are ignored only when neither labels nor axes are drawn; the data then

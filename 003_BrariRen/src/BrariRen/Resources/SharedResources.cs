@@ -60,7 +60,8 @@ namespace BrariRen.Resources
         #region Constructor
         private SharedResources()
         {
-            resources = new Hashtable();
+            // synchronized, as managers may be asked for from more than one thread
+            resources = Hashtable.Synchronized(new Hashtable());
         }
 
         #endregion
@@ -112,10 +113,9 @@ namespace BrariRen.Resources
                 else
                     retVal = new ResourceManager(resourceName, base.GetType().Assembly);
 
-                // Contains and Add are not under the lock, so two threads missing the cache
-                // together can both reach Add, and the second throws ArgumentException for the
-                // duplicate key.
-                _instance.resources.Add(resourceName, retVal);
+                // Two threads missing the cache together each store an equal manager; the last
+                // one stays.
+                _instance.resources[resourceName] = retVal;
             }
 
             return retVal;
@@ -143,7 +143,7 @@ namespace BrariRen.Resources
                 else
                     retVal = new ResourceManager(string.Format("{0}.{1}", location, resourceName), typeof(SharedResources).Assembly);
 
-                _instance.resources.Add(resourceName, retVal);
+                _instance.resources[resourceName] = retVal;
             }
         }
         #endregion

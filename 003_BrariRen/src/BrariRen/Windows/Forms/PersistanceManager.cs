@@ -251,6 +251,7 @@ namespace BrariRen.Windows.Forms
 
                     // get the collection of persistant user settings
                     BinaryFormatter formatter = new BinaryFormatter();
+                    formatter.Binder = new SettingsBinder();
                     collection = (Hashtable)formatter.Deserialize(fileStream);
                 }
                 catch (System.Exception exc)
@@ -471,6 +472,26 @@ namespace BrariRen.Windows.Forms
             if ((this.LocalUserSettings != null) && this._ManagedFormInitialized && this.ManagedForm.WindowState.Equals(FormWindowState.Normal))
             {
                 this.LocalUserSettings[ManagedFormSize] = this.ManagedForm.Size;
+            }
+        }
+        #endregion
+
+        #region SettingsBinder
+        // Another user may write the all-users file, so a settings file is read back only when it
+        // holds the types settings are kept in: the collection, the managed form's place, size and
+        // state, and typed DataSets in their XML form (which carries a Version).
+        private sealed class SettingsBinder : System.Runtime.Serialization.SerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                Type type = Type.GetType(string.Format("{0}, {1}", typeName, assemblyName));
+                if ((type == typeof(Hashtable)) || (type == typeof(Version)) || (type == typeof(System.Drawing.Point))
+                    || (type == typeof(System.Drawing.Size)) || (type == typeof(FormWindowState))
+                    || ((type != null) && type.IsSubclassOf(typeof(System.Data.DataSet))))
+                {
+                    return type;
+                }
+                throw new System.Runtime.Serialization.SerializationException(string.Format("Settings do not hold the type {0}.", typeName));
             }
         }
         #endregion

@@ -113,6 +113,8 @@ namespace BrariRen.Windows.Forms {
 		{
 			if( disposing )
 			{
+				// unhooks the document, which a caller may keep and print after this dialog is gone
+				this.Document=null;
 				if(this.components != null)
 				{
 					this.components.Dispose();
@@ -473,6 +475,11 @@ namespace BrariRen.Windows.Forms {
 			switch (e.Tool.Key)
 			{
 				case "Zoom":
+					// no item chosen (e.g. text typed into the box) keeps the zoom as it is
+					if (tool.SelectedIndex<0)
+					{
+						break;
+					}
 					double z=(double)zoom[tool.SelectedIndex];
 					if (z!=0.0)
 					{
