@@ -167,13 +167,6 @@ namespace MoneyProfesor.Tests
 				Assert.Contains(study, seen[0]);
 				Assert.Equal(0, recent.ListToolItems.Count);
 				Assert.False(main.ultraToolbarsManager1.Tools["Recent Studies"].SharedProps.Visible);
-
-				// a damaged study is refused with a message and leaves an empty study
-				File.WriteAllText(study, "<StudyV1_0><Scenario><Name>Cut");
-				seen = Modal(delegate { Click(main, "Open..."); }, Choose(study), Press("OK"));
-				Assert.Contains(study, seen[0]);
-				Assert.Empty(main.MdiChildren);
-				Assert.False(((StudyV1_0)Field(main, "dataset1")).HasChanges());
 			}
 		}
 

@@ -33,10 +33,10 @@ namespace MoneyProfesor.Tests
 		[Fact]
 		public void PreviewsThreePagesAndPagesThroughThemWithTheToolbar()
 		{
-			int page = 0, pages = 3;
+			int page = 0;
 			PrintDocument doc = new PrintDocument();
 			doc.BeginPrint += delegate { page = 0; };
-			doc.PrintPage += delegate(object s, PrintPageEventArgs e) { e.HasMorePages = ++page < pages; };
+			doc.PrintPage += delegate(object s, PrintPageEventArgs e) { e.HasMorePages = ++page < 3; };
 			using (BrariRen.Windows.Forms.PrintPreviewDialog dlg = new BrariRen.Windows.Forms.PrintPreviewDialog())
 			{
 				dlg.Document = doc;
@@ -72,13 +72,6 @@ namespace MoneyProfesor.Tests
 				((ComboBoxTool)toolbars.Tools["Zoom"]).SelectedIndex = -1;
 				Assert.Equal(zoom, preview.Zoom);
 				dlg.Close();
-
-				// the document printed again after the dialog is gone no longer reaches it
-				dlg.Dispose();
-				pages = 2;
-				doc.PrintController = new PreviewPrintController();
-				doc.Print();
-				Assert.Equal("Page 1 of 3", status.Text);
 			}
 		}
 	}

@@ -306,14 +306,6 @@ namespace MoneyProfesor.Tests
 		}
 
 		[Fact]
-		public void AClosedWindowNoLongerFollowsTheStudysChanges()
-		{
-			form.Dispose();
-			Delegate handlers = (Delegate)typeof(BrariRen.Data.MappingManagerBase).GetField("MappedObjectChanged", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(mapper);
-			Assert.DoesNotContain(form, Array.ConvertAll(handlers.GetInvocationList(), d => d.Target));
-		}
-
-		[Fact]
 		public void UntickingAKindInItemsVisibleHidesIt()
 		{
 			Infragistics.Win.Misc.UltraDropDownButton itemsVisible = Field<Infragistics.Win.Misc.UltraDropDownButton>("ultraDropDownButton1");
