@@ -20,7 +20,7 @@ namespace MoneyProfesor.Tests
 
 	/// <summary>
 	/// The scenario window as frmMain.DisplayScenario opens it behind the licence check: the
-	/// calculation issue's scenario (1 Jan to 31 Mar 2023, 3000 on 1 Jan, 5.25% from 1 Jan,
+	/// calculation tests' scenario (1 Jan to 31 Mar 2023, 3000 on 1 Jan, 5.25% from 1 Jan,
 	/// interest calculated daily and applied monthly) in a study mapped as frmMain maps it.
 	/// </summary>
 	[Collection("Scenario window")]

@@ -297,8 +297,8 @@ namespace Infragistics.Win
 				return;
 			if (style == UIElementBorderStyle.Inset || style == UIElementBorderStyle.Raised || style == UIElementBorderStyle.Etched)
 			{
-				Border3DStyle s3 = style == UIElementBorderStyle.Inset ? Border3DStyle.Sunken : style == UIElementBorderStyle.Raised ? Border3DStyle.Raised : Border3DStyle.Etched;
-				ControlPaint.DrawBorder3D(drawParams.Graphics, this.Rect, s3, this.BorderSides);
+				Border3DStyle border3DStyle = style == UIElementBorderStyle.Inset ? Border3DStyle.Sunken : style == UIElementBorderStyle.Raised ? Border3DStyle.Raised : Border3DStyle.Etched;
+				ControlPaint.DrawBorder3D(drawParams.Graphics, this.Rect, border3DStyle, this.BorderSides);
 				return;
 			}
 			Color color = drawParams.AppearanceData.BorderColor.IsEmpty ? SystemColors.ControlDark : drawParams.AppearanceData.BorderColor;
@@ -430,10 +430,10 @@ namespace Infragistics.Win
 			this.pressed = null;
 			if (this.OnPreMouseDown(ref info))
 				return;
-			UIElement e2 = this.ElementFromPoint(e.Location);
-			this.pressed = e2;
-			for (; e2 != null; e2 = e2.Parent)
-				if (e2.OnMouseDown(e))
+			UIElement element = this.ElementFromPoint(e.Location);
+			this.pressed = element;
+			for (; element != null; element = element.Parent)
+				if (element.OnMouseDown(e))
 					return;
 		}
 

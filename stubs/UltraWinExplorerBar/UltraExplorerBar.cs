@@ -1,5 +1,5 @@
 // Stand-in for outside code (the explorer bar control), written from this project's callers.
-// Its root element is 002's UltraExplorerBarUIElement; paint, mouse and keys go through it.
+// Its root element is the explorer bar source's UltraExplorerBarUIElement; paint, mouse and keys go through it.
 using System;
 using System.ComponentModel;
 using System.ComponentModel.Design;

@@ -67,20 +67,19 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 			Form active = this.mdiParent.ActiveMdiChild;
 			if (active != null && !this.tabs.ContainsKey(active))
 			{
-				Form child = active;
-				ToolStripButton tab = new ToolStripButton(child.Text);
-				tab.Click += delegate { child.Activate(); };
-				child.TextChanged += delegate { tab.Text = child.Text; };
-				child.FormClosed += delegate
+				ToolStripButton tab = new ToolStripButton(active.Text);
+				tab.Click += delegate { active.Activate(); };
+				active.TextChanged += delegate { tab.Text = active.Text; };
+				active.FormClosed += delegate
 				{
-					this.tabs.Remove(child);
+					this.tabs.Remove(active);
 					this.strip.Items.Remove(tab);
 					this.strip.Visible = this.tabs.Count > 0;
 				};
-				this.tabs[child] = tab;
+				this.tabs[active] = tab;
 				this.strip.Items.Add(tab);
 				this.PlaceStrip();
-				child.WindowState = FormWindowState.Maximized;
+				active.WindowState = FormWindowState.Maximized;
 			}
 			foreach (KeyValuePair<Form, ToolStripButton> pair in this.tabs)
 				pair.Value.Checked = pair.Key == active;

@@ -229,9 +229,8 @@ namespace Infragistics.Win.UltraWinToolbars
 				{
 					if (list.MaxItemsToDisplay > 0 && shown++ >= list.MaxItemsToDisplay)
 						break;
-					ListToolItem clicked = li;
 					ToolStripMenuItem mi = new ToolStripMenuItem(li.Text);
-					mi.Click += delegate { this.OnToolClick(new ToolClickEventArgs(list, clicked)); };
+					mi.Click += delegate { this.OnToolClick(new ToolClickEventArgs(list, li)); };
 					target.Add(mi);
 				}
 				return;
