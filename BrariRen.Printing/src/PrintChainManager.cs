@@ -126,8 +126,8 @@ namespace BrariRen.Printing
 			m_pageCount = 0;
 		}
 
-		#region Protected Members
-		private void InitAnotherChainedDocument(ref bool documentsRemain, ref bool anotherDocument, 
+		#region Private Members
+		private void InitAnotherChainedDocument(ref bool flowNextDocument, ref bool anotherDocument, 
             ref bool cancel)
 		{
 
@@ -176,7 +176,7 @@ namespace BrariRen.Printing
 			
 			// Flowing into the current page is only requested when another document exists and
 			// flowing is enabled.
-			documentsRemain = haveMore && m_flowDocuments;
+			flowNextDocument = haveMore && m_flowDocuments;
 			anotherDocument = haveMore;
 			
 		}
@@ -205,13 +205,13 @@ namespace BrariRen.Printing
 				
 			base.OnBeginPrint(e);
 
-			bool moreDocuments = false;
-			bool moreToPrint = false;
+			bool flowNextDocument = false;
+			bool anotherDocument = false;
 			bool cancel = false;
 
 			// Activates the first document before any page is printed; with an empty collection
 			// the active document stays null and pages print nothing from the chain.
-			InitAnotherChainedDocument( ref moreDocuments, ref moreToPrint, ref cancel );
+			InitAnotherChainedDocument( ref flowNextDocument, ref anotherDocument, ref cancel );
 			e.Cancel |= cancel;
 		}
 
@@ -266,8 +266,8 @@ namespace BrariRen.Printing
 			///      and leave the HasMorePages member true.
 
 			Rectangle r = e.MarginBounds; //Start with the margin bounds.
-			Rectangle pb = Rectangle.Empty; 
-			bool anotherDocument = false;
+			Rectangle usedArea = Rectangle.Empty; 
+			bool flowNextDocument = false;
 			bool haveMore = e.HasMorePages;
 			bool cancel = false;
 
@@ -278,15 +278,15 @@ namespace BrariRen.Printing
 			if( m_activeDocument != null )
 			{
 				// The first document on a page always gets the full margin bounds.
-				pb = m_activeDocument.ChainPrintPage( e, e.MarginBounds );
+				usedArea = m_activeDocument.ChainPrintPage( e, e.MarginBounds );
 			}
 
 			// If the document indicated a change, use the new boundries:
-			if( pb != Rectangle.Empty )
+			if( usedArea != Rectangle.Empty )
 			{
 				// An empty return keeps the full margin bounds, so usedHeight then equals the
 				// whole margin height and nothing can flow onto this page.
-				r = pb;
+				r = usedArea;
 			}
 
 			// Put the rest of the active boundry printing area in our boundry area:
@@ -306,7 +306,7 @@ namespace BrariRen.Printing
 				// another document in the chain will fit.
 				// 
 
-				InitAnotherChainedDocument( ref anotherDocument, ref haveMore, ref cancel );
+				InitAnotherChainedDocument( ref flowNextDocument, ref haveMore, ref cancel );
 
 				// Only sets HasMorePages to true here; the flow loop below may reset it to false
 				// to print the next document on this page.
@@ -319,9 +319,9 @@ namespace BrariRen.Printing
 
 				// Do an OnPrintPage Loop if the new active documents will fit on this
 				// page and it was specified to flow the documents together:
-				while( anotherDocument && !e.Cancel )
+				while( flowNextDocument && !e.Cancel )
 				{
-					Rectangle docB;
+					Rectangle flowBounds;
 
 					if( m_flowDocuments )
 					{
@@ -329,7 +329,7 @@ namespace BrariRen.Printing
 						// receives a 400 unit high band starting below the previous area.
 						if( usedHeight < e.MarginBounds.Height )
 						{
-							docB = new Rectangle( e.MarginBounds.Left,
+							flowBounds = new Rectangle( e.MarginBounds.Left,
 								r.Bottom + 1, 
 								e.MarginBounds.Width, 
 								e.MarginBounds.Height - usedHeight);
@@ -338,11 +338,11 @@ namespace BrariRen.Printing
 							// mistaken for the previous document's.
 							e.HasMorePages = false;
 
-							r = m_activeDocument.ChainPrintPage( e, docB );
+							r = m_activeDocument.ChainPrintPage( e, flowBounds );
 							// As for the first document, an empty return means the whole band was used.
 							if( r == Rectangle.Empty )
 							{
-								r = docB;
+								r = flowBounds;
 							}
 
 							// The returned height accumulates regardless of where the returned
@@ -354,11 +354,11 @@ namespace BrariRen.Printing
 							{
 								// The flowed document continues on the next page, so HasMorePages
 								// stays true and the loop ends.
-								anotherDocument = false;
+								flowNextDocument = false;
 								continue;
 							}
 
-							InitAnotherChainedDocument( ref anotherDocument, ref haveMore, ref cancel );
+							InitAnotherChainedDocument( ref flowNextDocument, ref haveMore, ref cancel );
 
 							e.HasMorePages = haveMore;
 							e.Cancel |= cancel;
@@ -369,7 +369,7 @@ namespace BrariRen.Printing
 					// Reached when flowing is disabled or the page is full: the next document
 					// starts on a new page.
 					e.HasMorePages = true;
-					anotherDocument = false;
+					flowNextDocument = false;
 				}
 			}
 		}
