@@ -24,7 +24,7 @@ namespace BrariRen.Data
 	// -------------------------------------------------------------
 	// Delegates
 	// -------------------------------------------------------------
-    #region event handler MappedObjectChangeEventHandler
+    #region event handler MappedObjectChangedEventHandler
     public delegate void MappedObjectChangedEventHandler(object sender, MappedObjectChangeEventArgs e);
     #endregion
 }

@@ -24,7 +24,7 @@ namespace BrariRen.Data
 		{
 			this.rows2objects = new Hashtable();
 			this.objects2rows = new Hashtable();
-			this.column2bool = new Hashtable();
+			this.column2isKey = new Hashtable();
 			this.table2type = new HybridDictionary();
 			this.type2table = new HybridDictionary();
 			this.relation2bwprop = new HybridDictionary();
@@ -212,9 +212,9 @@ namespace BrariRen.Data
 					DataRowCollection rows = dataTable.Rows;
 					dataObjects = new object[rows.Count];
 					// start the recursive calls
-					for (int count = 0; count < rows.Count; count++)
+					for (int i = 0; i < rows.Count; i++)
 					{
-						dataObjects[count] = PullData(rows[count], null);
+						dataObjects[i] = PullData(rows[i], null);
 					}
 
 					// end the pull
@@ -244,7 +244,7 @@ namespace BrariRen.Data
 			// set the object's back reference property based on the parent relation if any
 			if (parentRelation != null)
 			{
-				InternalSetObjectRefBAK(dataRow, parentRelation);
+				InternalSetObjectRefBWD(dataRow, parentRelation);
 			}
 
 			// pull the child data
@@ -343,7 +343,7 @@ namespace BrariRen.Data
                 InternalSetRow(dataRow, dataObject);
 
                 // add the row to the table
-                if (dataRow.RowState.Equals(DataRowState.Detached))
+                if (dataRow.RowState == DataRowState.Detached)
                 {
                     dataRow.Table.Rows.Add(dataRow);
                 }
@@ -387,7 +387,6 @@ namespace BrariRen.Data
 		#endregion
 
 		#region InternalSetData(...)
-		#region InternalSetData(...)
 		private void InternalSetData(DataRow dataRow, object dataObject)
 		{
 			if (!this.pushingData)
@@ -400,28 +399,26 @@ namespace BrariRen.Data
 					PropertyInfo property = dataObject.GetType().GetProperty(column.ColumnName);
 					if (property != null)
 					{
+						object dataValue;
+						try
 						{
-							object dataValue;
-							try
+							dataValue = dataRow[column];
+							if (!dataValue.Equals(DBNull.Value))
 							{
-								dataValue = dataRow[column];
-								if (!dataValue.Equals(DBNull.Value))
+								Type targetType = property.PropertyType;
+								// check to see if we're trying to convert an object to an enum type
+								if (targetType.IsEnum)
 								{
-									Type targetType = property.PropertyType;
-									// check to see if we're trying to convert an object to an enum type
-									if (targetType.IsEnum)
-									{
-										property.SetValue(dataObject, Enum.ToObject(targetType, dataValue), null);
-									}
-									else
-									{
-										property.SetValue(dataObject, dataValue, null);
-									}
+									property.SetValue(dataObject, Enum.ToObject(targetType, dataValue), null);
+								}
+								else
+								{
+									property.SetValue(dataObject, dataValue, null);
 								}
 							}
-							catch (Exception)
-							{
-							}
+						}
+						catch (Exception)
+						{
 						}
 					}
 				}
@@ -444,7 +441,7 @@ namespace BrariRen.Data
 				if (property != null)
 				{
 					// key columns are taken from the row into the object
-					if (IsPrimaryKey(column))
+					if (IsKeyColumn(column))
 					{
 						object rowValue = dataRow[column];
 						property.SetValue(dataObject, rowValue, null);
@@ -453,21 +450,21 @@ namespace BrariRen.Data
 					{	
 						try
 						{
-							object setValue = property.GetValue(dataObject, null); 
+							object propertyValue = property.GetValue(dataObject, null); 
 
 							// DateTime values that are DateTime.MinValue are not written to the row.
-							bool setValueToDBNull = false;
+							bool skipValue = false;
 							if (property.PropertyType == typeof(DateTime))
 							{
-								DateTime val = (DateTime) setValue; 
-								if (val == DateTime.MinValue)
+								DateTime dateValue = (DateTime) propertyValue; 
+								if (dateValue == DateTime.MinValue)
 								{
-									setValueToDBNull = true;
+									skipValue = true;
 								}
 							}
-							if (!setValueToDBNull)
+							if (!skipValue)
 							{
-								dataRow[column] = setValue;
+								dataRow[column] = propertyValue;
 							}
 						}
 						catch (Exception)
@@ -478,20 +475,20 @@ namespace BrariRen.Data
 			}
 		}
 		#endregion
-		#region IsPrimaryKey(...)
-		private bool IsPrimaryKey(DataColumn column)
+		#region IsKeyColumn(...)
+		private bool IsKeyColumn(DataColumn column)
 		{
-			bool config = false;
-			if (this.column2bool.Contains(column))
+			bool isKey = false;
+			if (this.column2isKey.Contains(column))
 			{
-				config = (bool)this.column2bool[column];
+				isKey = (bool)this.column2isKey[column];
 			}
 			else
 			{
 				// autoincrement columns are assumed to be primary keys
 				if (column.AutoIncrement)
 				{
-					config = true;
+					isKey = true;
 				}
 				else
 				{
@@ -506,7 +503,7 @@ namespace BrariRen.Data
                             {
                                 if (c.Equals(column))
                                 {
-                                    config = true;
+                                    isKey = true;
                                 }
                             }
                         }
@@ -514,11 +511,10 @@ namespace BrariRen.Data
 				}
 
 				// cache the boolean value
-				this.column2bool.Add(column, config);
+				this.column2isKey.Add(column, isKey);
 			}
-			return config;
+			return isKey;
 		}
-        #endregion
         #endregion
 
 		#region GetObjectForRow(...)
@@ -589,7 +585,7 @@ namespace BrariRen.Data
 		#endregion
 
 		#region InternalSetObjectRefBWD(...)
-		private bool InternalSetObjectRefBAK(DataRow dataRow, DataRelation parentRelation)
+		private bool InternalSetObjectRefBWD(DataRow dataRow, DataRelation parentRelation)
 		{
 			bool found = false;
 			// get the object to use for the reference
@@ -638,7 +634,7 @@ namespace BrariRen.Data
 				{
 					// object reference
 					DataRow[] childRows = dataRow.GetChildRows(relation);
-					DataRow childRow = childRows.Length > 0 ? childRows.GetValue(0) as DataRow : null;
+					DataRow childRow = childRows.Length > 0 ? childRows[0] : null;
 					if (childRow != null)
 					{
                         property.SetValue(dataObject, GetObjectForRow(childRow), null);
@@ -738,8 +734,6 @@ namespace BrariRen.Data
 			// in a row change notification handler
 			if (!this.ignoreRowChanged)
 			{
-                // get the current table
-                DataTable thisTable = sender as DataTable;
                 object mappedObject = null;
                 // get the row
                 DataRow dataRow = e.Row;
@@ -807,7 +801,7 @@ namespace BrariRen.Data
         #region bool settingDataRow
         private bool settingDataRow;
         #endregion
-		#region bool isPushing
+		#region bool pushingData
 		private bool pushingData;
 		#endregion
 		#region bool ignoreRowChanged
@@ -832,20 +826,20 @@ namespace BrariRen.Data
 		private Hashtable objects2rows;
 		#endregion
 		/// <summary>
-		/// <para>This Object2Row dictionary provides mapped data objects using the actual loaded row instances for the keys.</para>
+		/// <para>This Row2Object dictionary provides mapped data objects using the actual loaded row instances for the keys.</para>
 		/// <para>This is primarilly used for the materialization of the actual objects for the rows.</para>
 		/// </summary>
 		#region Hashtable rows2objects
 		private Hashtable rows2objects;
 		#endregion
-		#region Hashtable column2DBAuto
-		private Hashtable column2bool;
+		#region Hashtable column2isKey
+		private Hashtable column2isKey;
 		#endregion
 		/// <summary>
 		/// <para>This Type2Table dictionary provides mapped DataTable instances using the data objects Type as the Key.</para>
 		/// <para>This is primarilly used for locating the appropriate DataTable in the provided DataSet that is mapped by the user.</para>
 		/// </summary>
-		#region HybridDictionaary type2table
+		#region HybridDictionary type2table
 		private HybridDictionary type2table;
 		#endregion
 		/// <summary>
@@ -855,10 +849,10 @@ namespace BrariRen.Data
 		#region HybridDictionary table2type
 		private HybridDictionary table2type;
 		#endregion
-		#region ProperyInfo backReferencePropty
+		#region HybridDictionary relation2bwprop
 		private HybridDictionary relation2bwprop;
 		#endregion
-		#region PropertQInfo forwardRefrencePropety
+		#region HybridDictionary relation2fwprop
 		private HybridDictionary relation2fwprop;
 		#endregion
     }
