@@ -24,7 +24,7 @@ namespace MoneyProfesor.Tests
 			if (BrariRen.Resources.SharedResources.ProjectNameSpace == null)
 				BrariRen.Resources.SharedResources.ProjectNameSpace = "MoneyProfesor";
 			// as frmMain does: the messages for an unreadable file
-			BrariRen.Resources.SharedResources.GetResourceManager("Shared", "PersistanceManager.strings");
+			BrariRen.Resources.SharedResources.RegisterResourceManager("Shared", "PersistanceManager.strings");
 		}
 
 		public void Dispose()

@@ -10,7 +10,7 @@ namespace MoneyProfesor.Tests
 		{
 			if (SharedResources.ProjectNameSpace == null)
 				SharedResources.ProjectNameSpace = "MoneyProfesor";
-			SharedResources.GetResourceManager("Shared", "PersistanceManager.strings");
+			SharedResources.RegisterResourceManager("Shared", "PersistanceManager.strings");
 			string text = SharedResources.GetString("PersistanceManager.strings", "ERR_UnknownException_Writing", "System.IO.IOException", "/tmp/x.bin");
 			Assert.Contains("System.IO.IOException", text);
 			Assert.Contains("/tmp/x.bin", text);

@@ -680,7 +680,7 @@ namespace MoneyProfesor {
 		public static void Main() {
 			// Start up
 			BrariRen.Resources.SharedResources.ProjectNameSpace = "MoneyProfesor";
-			BrariRen.Resources.SharedResources.GetResourceManager("Shared", "PersistanceManager.strings");
+			BrariRen.Resources.SharedResources.RegisterResourceManager("Shared", "PersistanceManager.strings");
 			Uri productURL = new Uri("http://www.brariren.example");
 			ApplicationLicensing applicationLicensing = new ApplicationLicensing(productURL, true);
 

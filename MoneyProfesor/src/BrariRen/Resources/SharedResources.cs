@@ -122,12 +122,12 @@ namespace BrariRen.Resources
         }
         #endregion
 
-        #region GetResourceManager
+        #region RegisterResourceManager
         /// <summary>
-        /// Despite the name this returns nothing; it only pre-registers a manager under a dotted
-        /// location such as "App.Images.Icons", so later lookups by the bare resource name find it.
+        /// Pre-registers a manager under a dotted location such as "App.Images.Icons", so later
+        /// lookups by the bare resource name find it.
         /// </summary>
-        internal static void GetResourceManager(string location, string resourceName)
+        internal static void RegisterResourceManager(string location, string resourceName)
         {
             SharedResources _instance = GetInstance();
 

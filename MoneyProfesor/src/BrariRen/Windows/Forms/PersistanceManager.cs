@@ -18,7 +18,7 @@ namespace BrariRen.Windows.Forms
         #endregion
 
         // public events
-        #region EventHandler DefaultRestored
+        #region EventHandler DefaultsRestored
         [Description("Occurs after the persistant settings (if any) are abandoned.")]
         [Category("Behavior")]
         public event EventHandler DefaultsRestored;
@@ -162,7 +162,7 @@ namespace BrariRen.Windows.Forms
         #endregion
 
         // private members
-        #region bool isSettingsAbandoned
+        #region bool abandonSettings
         private bool abandonSettings = false;
         #endregion
         private System.ComponentModel.Container components = null;
@@ -199,19 +199,19 @@ namespace BrariRen.Windows.Forms
             if ((this.LocalUserFileName != null) && (this.LocalUserFileName != string.Empty))
             {
                 string filePath = string.Format(@"{0}\{1}", System.Windows.Forms.Application.LocalUserAppDataPath, this.LocalUserFileName);
-                DataSerialization(filePath, ref this._LocalUserSettings);
+                DataDeserialization(filePath, ref this._LocalUserSettings);
             }
 
             if ((this.RoamingUserFileName != null) && (this.RoamingUserFileName != string.Empty))
             {
                 string filePath = string.Format(@"{0}\{1}", System.Windows.Forms.Application.UserAppDataPath, this.RoamingUserFileName);
-                DataSerialization(filePath, ref this._RoamingUserSettings);
+                DataDeserialization(filePath, ref this._RoamingUserSettings);
             }
 
             if ((this.AllUsersFileName != null) && (this.AllUsersFileName != string.Empty))
             {
                 string filePath = string.Format(@"{0}\{1}", System.Windows.Forms.Application.CommonAppDataPath, this.AllUsersFileName);
-                DataSerialization(filePath, ref this._AllUsersSettings);
+                DataDeserialization(filePath, ref this._AllUsersSettings);
             }
 
             // setup the forms persistant settings
@@ -238,8 +238,8 @@ namespace BrariRen.Windows.Forms
             OnDeserialized(EventArgs.Empty);
         }
         #endregion
-        #region DataSerialization(...)
-        private void DataSerialization(string filePath, ref Hashtable collection)
+        #region DataDeserialization(...)
+        private void DataDeserialization(string filePath, ref Hashtable collection)
         {
             // look for an existing file of preferences
             if (File.Exists(filePath))
@@ -334,7 +334,7 @@ namespace BrariRen.Windows.Forms
                 // store the forms persistant settings
                 if ((this.LocalUserSettings != null) && (this.ManagedForm != null) && this._ManagedFormInitialized)
                 {
-                    if (this.ManagedForm.WindowState.Equals(FormWindowState.Maximized))
+                    if (this.ManagedForm.WindowState == FormWindowState.Maximized)
                     {
                         this.LocalUserSettings[ManagedFormState] = FormWindowState.Maximized;
                     }
@@ -397,7 +397,7 @@ namespace BrariRen.Windows.Forms
         }
         #endregion
 
-        #region AttachForm
+        #region AttachManagedFormHandlers()
         private void AttachManagedFormHandlers()
         {
             if (this.ManagedForm != null)
@@ -408,7 +408,7 @@ namespace BrariRen.Windows.Forms
             }
         }
         #endregion
-        #region DetachForm
+        #region DetachManagedFormHandlers()
         private void DetachManagedFormHandlers()
         {
             if (this.ManagedForm != null)
@@ -450,7 +450,7 @@ namespace BrariRen.Windows.Forms
         }
         #endregion
 
-        #region Form_Loaded(...)
+        #region Form_Load(...)
         private void Form_Load(object sender, EventArgs e)
         {
             // flag that load has occured
@@ -460,7 +460,7 @@ namespace BrariRen.Windows.Forms
         #region Form_LocationChanged(...)
         private void Form_LocationChanged(object sender, EventArgs e)
         {
-            if ((this.LocalUserSettings != null) && this._ManagedFormInitialized && this.ManagedForm.WindowState.Equals(FormWindowState.Normal))
+            if ((this.LocalUserSettings != null) && this._ManagedFormInitialized && this.ManagedForm.WindowState == FormWindowState.Normal)
             {
                 this.LocalUserSettings[ManagedFormLocation] = this.ManagedForm.Location;
             }
@@ -469,7 +469,7 @@ namespace BrariRen.Windows.Forms
         #region Form_SizeChanged(...)
         private void Form_SizeChanged(object sender, EventArgs e)
         {
-            if ((this.LocalUserSettings != null) && this._ManagedFormInitialized && this.ManagedForm.WindowState.Equals(FormWindowState.Normal))
+            if ((this.LocalUserSettings != null) && this._ManagedFormInitialized && this.ManagedForm.WindowState == FormWindowState.Normal)
             {
                 this.LocalUserSettings[ManagedFormSize] = this.ManagedForm.Size;
             }

@@ -65,7 +65,7 @@ namespace BrariRen.Windows.Forms {
 				}
 			}
 		}
-		int curPage=0;
+		int pageCount=0;
 		int curControlColumns=1;
 		bool internalInitiatedStateChange=false;
 		EventHandler documentChangedHandler;
@@ -480,7 +480,7 @@ namespace BrariRen.Windows.Forms {
 					{
 						break;
 					}
-					double z=(double)zoom[tool.SelectedIndex];
+					double z=zoom[tool.SelectedIndex];
 					if (z!=0.0)
 					{
 						printPreviewControl1.Zoom=z;
@@ -501,14 +501,14 @@ namespace BrariRen.Windows.Forms {
 
 		private void printDocument_BeginPrint(object sender, System.Drawing.Printing.PrintEventArgs e)
 		{
-			// curPage is recounted on every print run, whether for the preview or the printer, so
+			// pageCount is recounted on every print run, whether for the preview or the printer, so
 			// it ends equal to the number of pages printed.
-			curPage=0;
+			pageCount=0;
 		}
 
 		private void printDocument_PrintPage(object sender, System.Drawing.Printing.PrintPageEventArgs e)
 		{
-			curPage++;
+			pageCount++;
 		}
 
 		private void printDocument_EndPrint(object sender, System.Drawing.Printing.PrintEventArgs e)
@@ -583,12 +583,12 @@ namespace BrariRen.Windows.Forms {
 				return;
 			}
 			this.toolbarsManager1.Tools["Back"].SharedProps.Enabled=(printPreviewControl1.StartPage>0);
-			// curPage holds the page count of the last render. Example: 10 pages, 2 columns,
+			// pageCount holds the page count of the last render. Example: 10 pages, 2 columns,
 			// StartPage 7 gives 9 < 10, so Forward is enabled; at StartPage 8, 10 < 10 disables
 			// it.
-			this.toolbarsManager1.Tools["Forward"].SharedProps.Enabled=(printPreviewControl1.StartPage+this.curControlColumns<curPage);
+			this.toolbarsManager1.Tools["Forward"].SharedProps.Enabled=(printPreviewControl1.StartPage+this.curControlColumns<pageCount);
 			// StartPage is zero-based, so it is shown plus one.
-			this.ultraStatusBar1.Text=String.Format("Page {0} of {1}",printPreviewControl1.StartPage+1,curPage);
+			this.ultraStatusBar1.Text=String.Format("Page {0} of {1}",printPreviewControl1.StartPage+1,pageCount);
 		}
 	}
 
