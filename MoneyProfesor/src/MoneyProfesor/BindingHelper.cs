@@ -20,14 +20,14 @@ namespace MoneyProfesor {
 		
 		// This method will reconstruct the data bindings of the child controls
 		// so that they point to the supplied DataSet.
-		internal void BindControlToDataReader( BindingContext oldContext, BindingContext newContext, DataSet ds, Control parentControl )
+		internal void PerformDataBindings( BindingContext oldContext, BindingContext newContext, DataSet ds, Control parentControl )
 		{
 			if(parentControl.Controls.Count == 0)
 				return;
 			
 			// The new context is applied only when no old context was given or this control still
 			// shares the old one, so a child with its own context keeps it.
-			if((oldContext == null || oldContext != null && oldContext == parentControl.BindingContext))
+			if(oldContext == null || oldContext == parentControl.BindingContext)
 				parentControl.BindingContext = newContext;
 			
 			foreach(Control c in parentControl.Controls)
@@ -44,7 +44,6 @@ namespace MoneyProfesor {
 				if( pi != null )
 				{
 					DataSet currentDataSet = pi.GetValue( c, null ) as DataSet;
-					object currentDataSource = pi.GetValue( c, null );
 					// Only a DataSource of exactly the same DataSet type is replaced; other
 					// sources, including tables, are left as they are.
 					if ( currentDataSet != null && currentDataSet.GetType() == ds.GetType() )
@@ -110,7 +109,7 @@ namespace MoneyProfesor {
 					}
 				}			
 				// Recurse through all the child controls.
-				BindControlToDataReader( oldContext, newContext, ds, c );
+				PerformDataBindings( oldContext, newContext, ds, c );
 			}
 	
 		}
@@ -149,13 +148,13 @@ namespace MoneyProfesor {
 			
 			for( int i = 0; i < currencyManager.List.Count; i++ )
 			{
-				DataRowView _grid = currencyManager.List[i] as DataRowView;
-				if( null == _grid )
+				DataRowView rowView = currencyManager.List[i] as DataRowView;
+				if( null == rowView )
 					throw new ApplicationException("CurrencyManager.List items are not DataRowView's as expected" );
 				
 				// Matching is by reference to the underlying row, so an equal row from another
 				// table or copy is not found.
-				if( _grid.Row == rowItem )
+				if( rowView.Row == rowItem )
 				{
 					position = i;
 					break;

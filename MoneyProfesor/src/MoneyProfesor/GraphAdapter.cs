@@ -36,14 +36,14 @@ namespace MoneyProfesor
 		{
 			get
 			{
-				return _isSuppresingEvents;
+				return _isSuppressingEvents;
 			}
 		}
 		/// <summary>
 		/// Set during RefreshStatement so the change handler does not redraw the graph from data
 		/// the graph itself just produced.
 		/// </summary>
-		private bool _isSuppresingEvents = false;
+		private bool _isSuppressingEvents = false;
 			
 		public GraphAdapter( Scenario scenario, MappingManagerStudy mappingManager, GraphEdit graphEdit )
 		{
@@ -61,7 +61,7 @@ namespace MoneyProfesor
 				{
 					_pushedObject = e.MappedObject;
 
-					if(!_isSuppresingEvents)
+					if(!_isSuppressingEvents)
 					{
 						// Only rate-change actions and frequencies affect the drawn steps; other
 						// mapped objects never trigger a redraw.
@@ -123,7 +123,7 @@ namespace MoneyProfesor
 
 		public void RefreshStatement()
 		{
-			_isSuppresingEvents = true;
+			_isSuppressingEvents = true;
 			try
 			{
 				// get the statement
@@ -182,7 +182,7 @@ namespace MoneyProfesor
 			finally
 			{
 				// also when a push throws, so later rate changes redraw the graph
-				_isSuppresingEvents = false;
+				_isSuppressingEvents = false;
 			}
 		}
 

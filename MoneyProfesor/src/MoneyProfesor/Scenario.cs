@@ -168,12 +168,11 @@ namespace MoneyProfesor
 			{
 				// Reading the property builds the statement if none exists yet, so there is always
 				// one to repopulate after the actions change.
-				Statement statementReturn = Statement;
+				Statement statement = Statement;
 				// Old rate changes are removed first so that each refresh replaces the set instead
 				// of adding to it. Each data point becomes a one-off rate change on its X date,
 				// with its Y value as the rate.
 				RemoveActionsOfType(typeof(Actn_InterestRateChange));
-				int i = 0;
 				Actn_InterestRateChange rateChange;
 				foreach (DataPoint dataPoint in dataPointsInterest)
 				{
@@ -182,9 +181,8 @@ namespace MoneyProfesor
 					rateChange.InterestRate = dataPoint.dblYval;
 					rateChange.Frequency = new Freq_SingleDate(dataPoint.dateXval);
 					Actions.Add( rateChange );
-					++i;
 				}
-                statementReturn.PopulateFromAccount();
+                statement.PopulateFromAccount();
 			}
 		}
 

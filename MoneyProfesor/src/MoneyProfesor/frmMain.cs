@@ -1224,7 +1224,7 @@ namespace MoneyProfesor {
 
 			// Share the scenario binding managers with the wizard
 			BindingHelper bindingHelper = new BindingHelper();
-			bindingHelper.BindControlToDataReader(dlg.BindingContext, this.BindingContext, dataset1, dlg);
+			bindingHelper.PerformDataBindings(dlg.BindingContext, this.BindingContext, dataset1, dlg);
 
 			// Do the wizard thing...
 			DialogResult result = dlg.ShowDialog();

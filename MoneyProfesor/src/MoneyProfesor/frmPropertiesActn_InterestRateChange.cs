@@ -132,7 +132,7 @@ namespace MoneyProfesor
 
 		internal void SetStudy(StudyV1_0 aStudy) {
 			_Study = aStudy;
-			lBinder.BindControlToDataReader(this.BindingContext, this.BindingContext, aStudy, this);
+			lBinder.PerformDataBindings(this.BindingContext, this.BindingContext, aStudy, this);
 		}
 
 		internal void SetData(Evt_InterestRateChange aEvent, MappingManagerStudy objectRowMapping) {

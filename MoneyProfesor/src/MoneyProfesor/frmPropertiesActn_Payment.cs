@@ -228,7 +228,7 @@ namespace MoneyProfesor
 			_Study = aStudy;
 			this.cmbFrequencyType.DataSource = lookups.FrequencyTypes;
 			this.cmbUnit.DataSource = lookups.Intervals;
-			lBinder.BindControlToDataReader(this.BindingContext, this.BindingContext, aStudy, this);
+			lBinder.PerformDataBindings(this.BindingContext, this.BindingContext, aStudy, this);
 		}
 
 		internal void SetData(Evt_Payment aEvent, MappingManagerStudy objectRowMapping) {

@@ -513,10 +513,10 @@ namespace MoneyProfesor
 			// "Table.Column" member into a DataSet.
 			this.cmbCalc.DataSource = lookups.Intervals;
 			this.cmbApply.DataSource = lookups.Intervals;
-			lBinder.BindControlToDataReader(this.BindingContext, BindingGroupCalc.BindingContext, lookups, BindingGroupCalc);
-			lBinder.BindControlToDataReader(this.BindingContext, BindingGroupApply.BindingContext, lookups, BindingGroupApply);
-			lBinder.BindControlToDataReader(this.BindingContext, BindingGroupCalc.BindingContext, aStudy, BindingGroupCalc);
-			lBinder.BindControlToDataReader(this.BindingContext, BindingGroupApply.BindingContext, aStudy, BindingGroupApply);
+			lBinder.PerformDataBindings(this.BindingContext, BindingGroupCalc.BindingContext, lookups, BindingGroupCalc);
+			lBinder.PerformDataBindings(this.BindingContext, BindingGroupApply.BindingContext, lookups, BindingGroupApply);
+			lBinder.PerformDataBindings(this.BindingContext, BindingGroupCalc.BindingContext, aStudy, BindingGroupCalc);
+			lBinder.PerformDataBindings(this.BindingContext, BindingGroupApply.BindingContext, aStudy, BindingGroupApply);
 		}
 
 		internal void SetData(Event aEvent, MappingManagerStudy objectRowMapping) {

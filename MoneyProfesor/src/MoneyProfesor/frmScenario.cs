@@ -1925,7 +1925,7 @@ namespace MoneyProfesor
 		private void menuItemView_Click(object sender, System.EventArgs e)
 		{
 			frmScenarioOverview dlg = new frmScenarioOverview();
-			m_xUserDataBinder.BindControlToDataReader(this.BindingContext, this.BindingContext, this.m_xStudy, dlg);
+			m_xUserDataBinder.PerformDataBindings(this.BindingContext, this.BindingContext, this.m_xStudy, dlg);
 
 			dlg.ShowDialog();
 			dlg.Dispose();

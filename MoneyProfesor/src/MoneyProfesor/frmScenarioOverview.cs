@@ -7,7 +7,7 @@ namespace MoneyProfesor
 {
 	/// <summary>
 	/// Shows the scenario's fields. The controls are bound to a study of the form's own, which the
-	/// caller replaces with its study through BindingHelper.BindControlToDataReader.
+	/// caller replaces with its study through BindingHelper.PerformDataBindings.
 	/// </summary>
 	public class frmScenarioOverview : System.Windows.Forms.Form
 	{

@@ -64,7 +64,7 @@ namespace MoneyProfesor
 						if(!this.bindingSource.GetType().Equals(value.GetType()))
 							throw new System.NotSupportedException();
 
-						this.eventHelper.BindControlToDataReader(
+						this.eventHelper.PerformDataBindings(
 							this.BindingContext,
 							this.BindingContext,
 							value,

@@ -45,13 +45,13 @@ namespace BrariRen.AccountCore
 
 			// Walks backwards so RemoveAt does not shift the items still to be checked; the count
 			// returned is the number removed.
-			for (int num=ItemList.Count-1;num>=0;num--)
+			for (int i=ItemList.Count-1;i>=0;i--)
 			{
 				// Exact type match only, so instances of subclasses of typeAction are kept.
-				if (ItemList[num].GetType() == typeAction)
+				if (ItemList[i].GetType() == typeAction)
 				{
-					OnRemoveObject(ItemList[num]);
-					ItemList.RemoveAt(num);
+					OnRemoveObject(ItemList[i]);
+					ItemList.RemoveAt(i);
 					ret++;
 				}
 			}

@@ -70,10 +70,10 @@ namespace BrariRen.AccountCore
 				// ending balance equals the start.
 				si.StartingBalance = dblTmpStartingBal;
 				si.EndingBalance =  dblTmpStartingBal;
-				IEnumerator IOD = GetEventsForDay(si.Date);
-				while ( IOD.MoveNext())
+				IEnumerator dayEvents = GetEventsForDay(si.Date);
+				while ( dayEvents.MoveNext())
 				{
-					Event evt = (Event)IOD.Current;
+					Event evt = (Event)dayEvents.Current;
 					evt.Apply(si);
 					// Events are only added to DaysEvents if not already there, so running again
 					// does not duplicate them.
@@ -133,14 +133,14 @@ namespace BrariRen.AccountCore
 
 		private IEnumerator m_EventListEnumerator = null;
 		private bool m_EventListValid = false;
-		private int m_PositionInEventtSearch = 0;
+		private int m_PositionInEventSearch = 0;
 		/// <summary>
 		/// Relies on days being asked in ascending order over a sorted list; asking again for the
 		/// same or an earlier day restarts the scan from the top.
 		/// </summary>
 		protected IEnumerator GetEventsForDay(DateTime dt)
 		{
-			if (m_PositionInEventtSearch == 0)
+			if (m_PositionInEventSearch == 0)
 			{
 				m_dtLastDay = dt;
 			}
@@ -148,10 +148,10 @@ namespace BrariRen.AccountCore
 			{
 				m_EventListEnumerator = m_Events.GetEnumerator();
 				m_EventListValid = m_EventListEnumerator.MoveNext();
-				m_PositionInEventtSearch = 0;
+				m_PositionInEventSearch = 0;
 			}
 
-			int thisDay = 0;
+			int dayEventCount = 0;
 			while (m_EventListValid)
 			{
 				Event thisEvt = (Event)m_EventListEnumerator.Current;
@@ -160,14 +160,13 @@ namespace BrariRen.AccountCore
 				{
 					break;
 				}
-				evtDate = thisEvt.Date;
 				if (evtDate.Date == dt.Date)
 				{
-					thisDay++;
+					dayEventCount++;
 				}
 				else
 				{
-					m_PositionInEventtSearch++;
+					m_PositionInEventSearch++;
 				}
 				m_dtLastDay = thisEvt.Date.Date;
 
@@ -175,10 +174,10 @@ namespace BrariRen.AccountCore
 			}
 			// Returns a range of the sorted list holding exactly this day's events, starting at
 			// the count of earlier events.
-			IEnumerator IE = m_Events.GetEnumerator(m_PositionInEventtSearch, thisDay);
+			IEnumerator dayEvents = m_Events.GetEnumerator(m_PositionInEventSearch, dayEventCount);
 
-			m_PositionInEventtSearch += thisDay;
-			return IE;
+			m_PositionInEventSearch += dayEventCount;
+			return dayEvents;
 		}
 
         private void ResetCumulativeValues()

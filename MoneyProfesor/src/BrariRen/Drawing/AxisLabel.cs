@@ -3,7 +3,7 @@ using System;
 namespace BrariRen.Drawing
 {
 	/// <summary>
-	/// Summary description for AxisMarker.
+	/// Summary description for AxisLabel.
 	/// </summary>
 	public class AxisLabel
 	{

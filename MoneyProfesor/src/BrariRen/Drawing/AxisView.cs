@@ -169,16 +169,16 @@ namespace BrariRen.Drawing
                 // input is a distance from the axis start; with graph 0..100 and data 0..50, an
                 // input of 40 gives 20.
                 double dblRatio = dblGraph/(m_axisMaxGraph - m_axisMinGraph);
-                DateTime dtGraph = ((DateTime) m_axisMinData).AddDays(totalDateRange.TotalDays * dblRatio);
-                return dtGraph;
+                DateTime dtData = ((DateTime) m_axisMinData).AddDays(totalDateRange.TotalDays * dblRatio);
+                return dtData;
             }
             else if (m_axisMaxData.GetType() == typeof(double))
             { 
                 double dblDataRange = (double)m_axisMaxData - (double)m_axisMinData;
                 double dblRatio = dblGraph/(this.m_axisMaxGraph - this.m_axisMinGraph);
-                double dblGraphValue = (double)m_axisMinData + (dblDataRange * dblRatio);
+                double dblDataValue = (double)m_axisMinData + (dblDataRange * dblRatio);
                 
-                return dblGraphValue;                
+                return dblDataValue;                
             }
 
             return null;
@@ -270,13 +270,13 @@ namespace BrariRen.Drawing
         public double[] GraduationPositions()
         {
             // basically divides up the amount on the axis that it measures according to no of graduations evenly
-            double steps = ((double)m_axisMaxGraph - (double)m_axisMinGraph) / (m_graduations - 1);
+            double steps = (m_axisMaxGraph - m_axisMinGraph) / (m_graduations - 1);
             double[] positions = new double[m_graduations];
             for (int i = 0; i < m_graduations; i++)
             {
                 // Positions start at zero, not at the graph minimum, matching the offset-free
                 // input of ConvertGraphToData.
-                positions[i] = (double)(steps * i);
+                positions[i] = steps * i;
             }
             return positions;
         }

@@ -412,22 +412,22 @@ namespace BrariRen.Drawing
 		{
 			// When axes are drawn, this region is replaced by the data rectangle and used as the
 			// clip, so the steps stay inside the frame.
-			Region r2 = new Region(r);
+			Region clipRegion = new Region(r);
 
 			// if we are drawing the axes, we want to make sure that
 			// we don't draw on top of them
 			if(drawAxes)
 			{
-				r2.Dispose();
-				r2 = DrawAxes(g,Pens.Black, r);
+				clipRegion.Dispose();
+				clipRegion = DrawAxes(g,Pens.Black, r);
 			}
 			if(drawLabels)
 				DrawLabels(g,r);
 
 			if(drawAxes)
-				g.SetClip(r2, CombineMode.Replace);
+				g.SetClip(clipRegion, CombineMode.Replace);
 			// SetClip keeps its own copy of the region
-			r2.Dispose();
+			clipRegion.Dispose();
 			if(drawData)
 			{
 				// Margins are ignored only when neither labels nor axes are drawn; the data then
@@ -458,7 +458,7 @@ namespace BrariRen.Drawing
 		/// <param name="g"></param>
 		/// <param name="a"></param>
 		/// <param name="r"></param>
-		private void DrawData(Graphics g,ArrayList a,Rectangle r,bool dkOverride)
+		private void DrawData(Graphics g,ArrayList a,Rectangle r,bool ignoreMargins)
 		{
 			// is there anything to draw?
 			if(a.Count == 0)
@@ -473,7 +473,7 @@ namespace BrariRen.Drawing
 			Point[]	points = new Point[a.Count];
 			for(int i = 0;i < a.Count;i++)
 			{
-				points[i] = ConvertCoordinates(r,(GraphRelativePoint)a[i],dkOverride);
+				points[i] = ConvertCoordinates(r,(GraphRelativePoint)a[i],ignoreMargins);
 			}
 
 			g.DrawLines(Pens.Red,points);
@@ -770,22 +770,22 @@ namespace BrariRen.Drawing
 		/// </summary>
 		/// <param name="r"></param>
 		/// <param name="grp"></param>
-		/// <param name="overrideKey"></param>
+		/// <param name="ignoreMargins"></param>
 		/// <returns></returns>
-		private Point ConvertCoordinates(Rectangle r,GraphRelativePoint grp,bool overrideKey)
+		private Point ConvertCoordinates(Rectangle r,GraphRelativePoint grp,bool ignoreMargins)
 		{
 			// where is the graph located?
-			Point		origin = GetGraphLocation(r,overrideKey);
+			Point		origin = GetGraphLocation(r,ignoreMargins);
 
 			// what is the actual drawing size that we are using?
-			Size		totalDrawingSize = GetDrawingSize(r, overrideKey);
+			Size		totalDrawingSize = GetDrawingSize(r, ignoreMargins);
 
 			Point rp = new Point();
 
-			rp.X = (int)((double)grp.xVal*totalDrawingSize.Width) + origin.X;
+			rp.X = (int)(grp.xVal*totalDrawingSize.Width) + origin.X;
 			// Inverse of ScreenToGraphCoordinates: yVal 1 maps to the top of the area and 0 to the
 			// bottom.
-			rp.Y = totalDrawingSize.Height - ((int)((double)grp.yVal*totalDrawingSize.Height)) + origin.Y;
+			rp.Y = totalDrawingSize.Height - ((int)(grp.yVal*totalDrawingSize.Height)) + origin.Y;
 
 			return rp;
 		}
@@ -795,11 +795,11 @@ namespace BrariRen.Drawing
 		/// (with the scaling translations for the ClientRectangle.
 		/// </summary>
 		/// <param name="r"></param>
-		/// <param name="overrideKey"></param>
+		/// <param name="ignoreMargins"></param>
 		/// <returns></returns>
-		private Size GetDrawingSize(Rectangle r,bool overrideKey)
+		private Size GetDrawingSize(Rectangle r,bool ignoreMargins)
 		{
-			// Margins apply unless overrideKey is set, and the result is scaled from the client
+			// Margins apply unless ignoreMargins is set, and the result is scaled from the client
 			// size to r. With a client width of 296, r width 592 and margins of 10, horizontal is
 			// 2 and the width is (296-20)*2 = 552.
 			int leftValue = 0;
@@ -807,7 +807,7 @@ namespace BrariRen.Drawing
 			
 			// give the user the option to print the entire graph
 			// in which case we ingore the margins
-			if(!overrideKey)
+			if(!ignoreMargins)
 			{
 				leftValue = _marginWidth;
 				topValue = _marginHeight;
@@ -835,10 +835,10 @@ namespace BrariRen.Drawing
 		/// </summary>
 		/// <param name="r"></param>
 		/// <returns></returns>
-		private Point GetGraphLocation(Rectangle r,bool overrideKey)
+		private Point GetGraphLocation(Rectangle r,bool ignoreMargins)
 		{		
 			// Margins are ignored here, so the graph starts at the corner of r.
-			if(overrideKey)
+			if(ignoreMargins)
 			{
 				return new Point(0,0);
 			}

@@ -39,7 +39,7 @@ namespace BrariRen.AccountUtil.Events
         protected double CalculateAverageBalance(SummaryItem todaysSummary)
         {
             double dblBalanceSum = 0;
-            double dblAverage = 0; ;
+            double dblAverage = 0;
 
             Intcalc_Periodic interestCalc = CreatingAction.Account.InterestCalc as Intcalc_Periodic;
 
