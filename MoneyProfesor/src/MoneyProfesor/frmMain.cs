@@ -134,20 +134,20 @@ namespace MoneyProfesor {
 			Infragistics.Win.Appearance appearance13 = new Infragistics.Win.Appearance();
 			Infragistics.Win.UltraWinToolbars.UltraToolbar mainMenuToolbar = new Infragistics.Win.UltraWinToolbars.UltraToolbar("MenuBar");
 			Infragistics.Win.UltraWinToolbars.PopupMenuTool _fileMenuTool = new Infragistics.Win.UltraWinToolbars.PopupMenuTool("File");
-			Infragistics.Win.UltraWinToolbars.PopupMenuTool _windowMenu = new Infragistics.Win.UltraWinToolbars.PopupMenuTool("View");
+			Infragistics.Win.UltraWinToolbars.PopupMenuTool _viewMenu = new Infragistics.Win.UltraWinToolbars.PopupMenuTool("View");
 			Infragistics.Win.UltraWinToolbars.PopupMenuTool _toolsMenu = new Infragistics.Win.UltraWinToolbars.PopupMenuTool("Tools");
 			Infragistics.Win.UltraWinToolbars.PopupMenuTool _helpMenu = new Infragistics.Win.UltraWinToolbars.PopupMenuTool("Help");
 			Infragistics.Win.UltraWinToolbars.UltraToolbar standardToolbar = new Infragistics.Win.UltraWinToolbars.UltraToolbar("Standard");
 			Infragistics.Win.UltraWinToolbars.ButtonTool ultraToolbarsButtonTool10 = new Infragistics.Win.UltraWinToolbars.ButtonTool("New Scenario");
-			Infragistics.Win.UltraWinToolbars.ButtonTool newToolbarButton = new Infragistics.Win.UltraWinToolbars.ButtonTool("Open...");
+			Infragistics.Win.UltraWinToolbars.ButtonTool openToolbarButton = new Infragistics.Win.UltraWinToolbars.ButtonTool("Open...");
 			Infragistics.Win.UltraWinToolbars.ButtonTool saveToolbarButton = new Infragistics.Win.UltraWinToolbars.ButtonTool("Save");
 			Infragistics.Win.UltraWinToolbars.ButtonTool _printToolbarButton = new Infragistics.Win.UltraWinToolbars.ButtonTool("Print");
 			Infragistics.Win.UltraWinToolbars.ButtonTool _printPreviewToolbarButton = new Infragistics.Win.UltraWinToolbars.ButtonTool("Print Preview");
 			Infragistics.Win.UltraWinToolbars.PopupMenuTool ultraToolbarsPopupMenuTool2 = new Infragistics.Win.UltraWinToolbars.PopupMenuTool("File");
 			Infragistics.Win.UltraWinToolbars.PopupMenuTool ultraToolbarsPopupMenuTool3 = new Infragistics.Win.UltraWinToolbars.PopupMenuTool("New");
-			Infragistics.Win.UltraWinToolbars.ButtonTool openToolbarButton = new Infragistics.Win.UltraWinToolbars.ButtonTool("Open...");
-			Infragistics.Win.UltraWinToolbars.ButtonTool _closeToolbarButton = new Infragistics.Win.UltraWinToolbars.ButtonTool("Close");
-			Infragistics.Win.UltraWinToolbars.ButtonTool _saveToolbarButton = new Infragistics.Win.UltraWinToolbars.ButtonTool("Save");
+			Infragistics.Win.UltraWinToolbars.ButtonTool _openMenuItem = new Infragistics.Win.UltraWinToolbars.ButtonTool("Open...");
+			Infragistics.Win.UltraWinToolbars.ButtonTool _closeMenuItem = new Infragistics.Win.UltraWinToolbars.ButtonTool("Close");
+			Infragistics.Win.UltraWinToolbars.ButtonTool _saveMenuItem = new Infragistics.Win.UltraWinToolbars.ButtonTool("Save");
 			Infragistics.Win.UltraWinToolbars.ButtonTool ultraToolbarsButtonTool4 = new Infragistics.Win.UltraWinToolbars.ButtonTool("Save As...");
 			Infragistics.Win.UltraWinToolbars.ButtonTool _pageSetupMenuItem = new Infragistics.Win.UltraWinToolbars.ButtonTool("Page Setup");
 			Infragistics.Win.UltraWinToolbars.ButtonTool _printPreviewMenuItem = new Infragistics.Win.UltraWinToolbars.ButtonTool("Print Preview");
@@ -158,7 +158,7 @@ namespace MoneyProfesor {
 			Infragistics.Win.UltraWinToolbars.ButtonTool _newScenarioToolbarButton = new Infragistics.Win.UltraWinToolbars.ButtonTool("New Scenario");
 			Infragistics.Win.Appearance appearance14 = new Infragistics.Win.Appearance();
 			Infragistics.Win.Appearance appearance15 = new Infragistics.Win.Appearance();
-			Infragistics.Win.UltraWinToolbars.ButtonTool menuToolbarButton = new Infragistics.Win.UltraWinToolbars.ButtonTool("Open...");
+			Infragistics.Win.UltraWinToolbars.ButtonTool openButton = new Infragistics.Win.UltraWinToolbars.ButtonTool("Open...");
 			Infragistics.Win.Appearance appearance16 = new Infragistics.Win.Appearance();
 			Infragistics.Win.Appearance appearance17 = new Infragistics.Win.Appearance();
 			Infragistics.Win.UltraWinToolbars.ButtonTool ultraToolbarsButtonTool3 = new Infragistics.Win.UltraWinToolbars.ButtonTool("Close");
@@ -190,11 +190,11 @@ namespace MoneyProfesor {
 			Infragistics.Win.UltraWinToolbars.ListTool mruList = new Infragistics.Win.UltraWinToolbars.ListTool("MRU List");
 			Infragistics.Win.UltraWinToolbars.PopupMenuTool recentStudiesMenuTool = new Infragistics.Win.UltraWinToolbars.PopupMenuTool("Recent Studies");
 			Infragistics.Win.UltraWinToolbars.ListTool recentStudiesToolbarList = new Infragistics.Win.UltraWinToolbars.ListTool("MRU List");
+			Infragistics.Win.UltraWinToolbars.ButtonTool customizeButton = new Infragistics.Win.UltraWinToolbars.ButtonTool("Customize...");
+			Infragistics.Win.UltraWinToolbars.ButtonTool optionsButton = new Infragistics.Win.UltraWinToolbars.ButtonTool("Options...");
+			Infragistics.Win.UltraWinToolbars.PopupMenuTool ultraToolbarsPopupMenuTool1 = new Infragistics.Win.UltraWinToolbars.PopupMenuTool("Tools");
 			Infragistics.Win.UltraWinToolbars.ButtonTool customizeMenuItem = new Infragistics.Win.UltraWinToolbars.ButtonTool("Customize...");
 			Infragistics.Win.UltraWinToolbars.ButtonTool optionsMenuItem = new Infragistics.Win.UltraWinToolbars.ButtonTool("Options...");
-			Infragistics.Win.UltraWinToolbars.PopupMenuTool ultraToolbarsPopupMenuTool1 = new Infragistics.Win.UltraWinToolbars.PopupMenuTool("Tools");
-			Infragistics.Win.UltraWinToolbars.ButtonTool customizeToolbarButton = new Infragistics.Win.UltraWinToolbars.ButtonTool("Customize...");
-			Infragistics.Win.UltraWinToolbars.ButtonTool optionsToolbarButton = new Infragistics.Win.UltraWinToolbars.ButtonTool("Options...");
 			Infragistics.Win.UltraWinToolbars.ButtonTool welcomeWizardToolbarButton = new Infragistics.Win.UltraWinToolbars.ButtonTool("Show Welcome Wizard");
 			this.ultraExplorerBar1 = new Infragistics.Win.UltraWinExplorerBar.UltraExplorerBar();
 			this.imageList24 = new System.Windows.Forms.ImageList(this.components);
@@ -407,7 +407,7 @@ namespace MoneyProfesor {
 			mainMenuToolbar.Text = "Menu Bar";
 			mainMenuToolbar.Tools.AddRange(new Infragistics.Win.UltraWinToolbars.ToolBase[] {
 																								_fileMenuTool,
-																								_windowMenu,
+																								_viewMenu,
 																								_toolsMenu,
 																								_helpMenu});
 			standardToolbar.DockedColumn = 0;
@@ -416,7 +416,7 @@ namespace MoneyProfesor {
 			_printToolbarButton.InstanceProps.IsFirstInGroup = true;
 			standardToolbar.Tools.AddRange(new Infragistics.Win.UltraWinToolbars.ToolBase[] {
 																								ultraToolbarsButtonTool10,
-																								newToolbarButton,
+																								openToolbarButton,
 																								saveToolbarButton,
 																								_printToolbarButton,
 																								_printPreviewToolbarButton});
@@ -425,15 +425,15 @@ namespace MoneyProfesor {
 																												   standardToolbar});
 			ultraToolbarsPopupMenuTool2.SharedProps.Caption = "&File";
 			ultraToolbarsPopupMenuTool2.SharedProps.Category = "File";
-			_saveToolbarButton.InstanceProps.IsFirstInGroup = true;
+			_saveMenuItem.InstanceProps.IsFirstInGroup = true;
 			_pageSetupMenuItem.InstanceProps.IsFirstInGroup = true;
 			ultraToolbarsPopupMenuTool8.InstanceProps.IsFirstInGroup = true;
 			_exitMenuItem.InstanceProps.IsFirstInGroup = true;
 			ultraToolbarsPopupMenuTool2.Tools.AddRange(new Infragistics.Win.UltraWinToolbars.ToolBase[] {
 																											ultraToolbarsPopupMenuTool3,
-																											openToolbarButton,
-																											_closeToolbarButton,
-																											_saveToolbarButton,
+																											_openMenuItem,
+																											_closeMenuItem,
+																											_saveMenuItem,
 																											ultraToolbarsButtonTool4,
 																											_pageSetupMenuItem,
 																											_printPreviewMenuItem,
@@ -450,13 +450,13 @@ namespace MoneyProfesor {
 			_newScenarioToolbarButton.SharedProps.Category = "File";
 			_newScenarioToolbarButton.SharedProps.ToolTipText = "New Scenario";
 			appearance16.Image = 1;
-			menuToolbarButton.SharedProps.AppearancesLarge.Appearance = appearance16;
+			openButton.SharedProps.AppearancesLarge.Appearance = appearance16;
 			appearance17.Image = 1;
-			menuToolbarButton.SharedProps.AppearancesSmall.Appearance = appearance17;
-			menuToolbarButton.SharedProps.Caption = "&Open...";
-			menuToolbarButton.SharedProps.Category = "File";
-			menuToolbarButton.SharedProps.Shortcut = System.Windows.Forms.Shortcut.CtrlO;
-			menuToolbarButton.SharedProps.ToolTipText = "Open";
+			openButton.SharedProps.AppearancesSmall.Appearance = appearance17;
+			openButton.SharedProps.Caption = "&Open...";
+			openButton.SharedProps.Category = "File";
+			openButton.SharedProps.Shortcut = System.Windows.Forms.Shortcut.CtrlO;
+			openButton.SharedProps.ToolTipText = "Open";
 			ultraToolbarsButtonTool3.SharedProps.Caption = "&Close";
 			ultraToolbarsButtonTool3.SharedProps.Category = "File";
 			ultraToolbarsButtonTool3.SharedProps.Enabled = false;
@@ -528,22 +528,22 @@ namespace MoneyProfesor {
 			recentStudiesMenuTool.SharedProps.Visible = false;
 			recentStudiesMenuTool.Tools.AddRange(new Infragistics.Win.UltraWinToolbars.ToolBase[] {
 																									  recentStudiesToolbarList});
-			customizeMenuItem.SharedProps.Caption = "&Customize...";
-			customizeMenuItem.SharedProps.Category = "Tools";
-			optionsMenuItem.SharedProps.Caption = "&Options...";
-			optionsMenuItem.SharedProps.Category = "Tools";
+			customizeButton.SharedProps.Caption = "&Customize...";
+			customizeButton.SharedProps.Category = "Tools";
+			optionsButton.SharedProps.Caption = "&Options...";
+			optionsButton.SharedProps.Category = "Tools";
 			ultraToolbarsPopupMenuTool1.SharedProps.Caption = "&Tools";
 			ultraToolbarsPopupMenuTool1.SharedProps.Category = "Tools";
 			ultraToolbarsPopupMenuTool1.Tools.AddRange(new Infragistics.Win.UltraWinToolbars.ToolBase[] {
-																											customizeToolbarButton,
-																											optionsToolbarButton});
+																											customizeMenuItem,
+																											optionsMenuItem});
 			welcomeWizardToolbarButton.SharedProps.Caption = "Show Welcome Wizard";
 			welcomeWizardToolbarButton.SharedProps.Category = "Help";
 			this.ultraToolbarsManager1.Tools.AddRange(new Infragistics.Win.UltraWinToolbars.ToolBase[] {
 																										   ultraToolbarsPopupMenuTool2,
 																										   _exitButton,
 																										   _newScenarioToolbarButton,
-																										   menuToolbarButton,
+																										   openButton,
 																										   ultraToolbarsButtonTool3,
 																										   ultraToolbarsButtonTool5,
 																										   ultraToolbarsButtonTool6,
@@ -558,8 +558,8 @@ namespace MoneyProfesor {
 																										   helpButton,
 																										   mruList,
 																										   recentStudiesMenuTool,
-																										   customizeMenuItem,
-																										   optionsMenuItem,
+																										   customizeButton,
+																										   optionsButton,
 																										   ultraToolbarsPopupMenuTool1,
 																										   welcomeWizardToolbarButton});
 			this.ultraToolbarsManager1.ToolClick += new Infragistics.Win.UltraWinToolbars.ToolClickEventHandler(this.ultraToolbarsManager1_ToolClick);
@@ -1042,11 +1042,11 @@ namespace MoneyProfesor {
 			// path as both key and text. The menu shows at most 4.
 			if (!mruTool.ListToolItems.Exists(filename)) {
 				mruTool.ListToolItems.Insert(0, filename, filename);
-				HideMRUPopup();
+				UpdateMRUPopupVisibility();
 			}
 		}
 
-		private void HideMRUPopup() {
+		private void UpdateMRUPopupVisibility() {
 			// Recent Studies is visible only while the list holds at least one entry.
 			this.ultraToolbarsManager1.Tools["Recent Studies"].SharedProps.Visible =
 				(((ListTool)this.ultraToolbarsManager1.Tools["MRU List"]).ListToolItems.Count > 0);
@@ -1120,22 +1120,22 @@ namespace MoneyProfesor {
 		/// Create a <c>FrequencyRow</c> instance and fill in the fields and add it to the <c>StudyV1_0.Frequency</c> table.
 		/// </summary>
 		/// <param name="studyDataset">The dataset parameter.</param>
-		/// <param name="bindingManager">The BindingManager context for the Frequency table.</param>
+		/// <param name="bindingContext">The binding context for the Frequency table.</param>
 		/// <param name="frequencyType">The type of frequency being created.</param>
-		/// <param name="tappFromDate">The date that this frequency will occur on.</param>
+		/// <param name="startDate">The date that this frequency will occur on.</param>
 		/// <param name="align">The alignment (StartDay, EndDay etc).</param>
 		/// <param name="unit">The frequency unit (Day, Month, etc).</param>
 		/// <returns>The <c>FrequencyRow</c> created.</returns>
-		private StudyV1_0.FrequencyRow NewFrequencyRow(StudyV1_0 studyDataset, BindingContext bindingManager,
-			Type frequencyType, DateTime tappFromDate, Freq_EveryInterval.ALIGN align,	Freq_EveryInterval.INTERVALUNIT unit) {
+		private StudyV1_0.FrequencyRow NewFrequencyRow(StudyV1_0 studyDataset, BindingContext bindingContext,
+			Type frequencyType, DateTime startDate, Freq_EveryInterval.ALIGN align,	Freq_EveryInterval.INTERVALUNIT unit) {
 			string tableName = studyDataset.Frequency.TableName;
-			bindingManager[studyDataset, tableName].AddNew();
-			StudyV1_0.FrequencyRow freqRow = (StudyV1_0.FrequencyRow)((DataRowView)bindingManager[studyDataset, tableName].Current).Row;
+			bindingContext[studyDataset, tableName].AddNew();
+			StudyV1_0.FrequencyRow freqRow = (StudyV1_0.FrequencyRow)((DataRowView)bindingContext[studyDataset, tableName].Current).Row;
 
 			// The row stays as a pending AddNew edit in the given context until the caller ends or
 			// cancels it through that same context.
 			freqRow.FrequencyType = frequencyType.Name;
-			freqRow.StartDate = tappFromDate;
+			freqRow.StartDate = startDate;
 			freqRow.Count = 1;
 			freqRow.Alignment = (int)align;
 			freqRow.Unit = (int)unit;
@@ -1344,7 +1344,7 @@ namespace MoneyProfesor {
 					} else {
 						ListTool mruTool = e.Tool as ListTool;
 						mruTool.ListToolItems.Remove(e.ListToolItem);
-						HideMRUPopup();
+						UpdateMRUPopupVisibility();
 						MessageBox.Show(string.Format("The file '{0}' could not be opened and will be removed from the list.",
 							filename), Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
 					}
