@@ -13,7 +13,6 @@ using BrariRen.AccountCore;
 using BrariRen.AccountUtil.Events;
 using BrariRen.AccountUtil.Actions;
 using BrariRen.AccountUtil.Frequencies;
-using BrariRen.AccountUtil.Events;
 using BrariRen.AccountUtil.InterestCalculators;
 using BrariRen.Data;
 using BrariRen.Drawing;
@@ -87,8 +86,8 @@ namespace MoneyProfesor
 		private System.Windows.Forms.Label label4;
 		private Infragistics.Win.Misc.UltraDropDownButton ultraDropDownButton1;
 		private Infragistics.Win.Misc.UltraLabel ultraLabel1;
-		private string _sDateEditRequired = string.Empty;
-		private Infragistics.Win.EmbeddableEditorBase ultraEditor = null;
+		private string _sScrollToMonthRequired = string.Empty;
+		private Infragistics.Win.EmbeddableEditorBase ultraCurrencyEditor = null;
 		private Infragistics.Win.EmbeddableEditorBase ultraPercentageEditor = null;
 
 		public frmScenario(StudyV1_0 study, Lookups lookups)
@@ -344,7 +343,6 @@ namespace MoneyProfesor
 			this.ultraGrid1.Size = new System.Drawing.Size(468, 146);
 			this.ultraGrid1.TabIndex = 3;
 			this.ultraGrid1.InitializeRow += new Infragistics.Win.UltraWinGrid.InitializeRowEventHandler((object sender, Infragistics.Win.UltraWinGrid.InitializeRowEventArgs e) => {
-				UltraGridBand band = this.ultraGrid1.DisplayLayout.Bands[0];
 				if(e.Row.Band == this.ultraGrid1.DisplayLayout.Bands[1])
 				{
 					int indexOfEvt = GetTransactionColumnIndexInBand(e.Row.Cells);
@@ -356,7 +354,7 @@ namespace MoneyProfesor
 					}
 					else
 					{
-						cell.Editor = this.ultraEditor;
+						cell.Editor = this.ultraCurrencyEditor;
 					}
 				}
 			});
@@ -368,15 +366,15 @@ namespace MoneyProfesor
 					Point p = new Point(e.X, e.Y);
 
 					Event xEvent = null;
-					UIElement UIElement = this.ultraGrid1.DisplayLayout.UIElement.ElementFromPoint(p);
-					if (UIElement == null)
+					UIElement element = this.ultraGrid1.DisplayLayout.UIElement.ElementFromPoint(p);
+					if (element == null)
 					{
 						return;
 					}
 
 					ClearCellRightClicked();
 
-					UltraGridCell xCell = (UltraGridCell)UIElement.GetContext(typeof(UltraGridCell));
+					UltraGridCell xCell = (UltraGridCell)element.GetContext(typeof(UltraGridCell));
 
 					if (null != xCell)
 					{
@@ -401,8 +399,7 @@ namespace MoneyProfesor
 						menuItemProperties.Enabled = xEvent != null;
 					}
 
-					System.Drawing.Point p1 = new Point(e.X, e.Y);
-					this.contextMenuGrid.Show(this.ultraGrid1, p1);
+					this.contextMenuGrid.Show(this.ultraGrid1, p);
 				});
 			this.ultraGrid1.AfterColRegionScroll += new Infragistics.Win.UltraWinGrid.ColScrollRegionEventHandler((object sender, Infragistics.Win.UltraWinGrid.ColScrollRegionEventArgs e) => {
 				HideInlineEditor();
@@ -515,10 +512,10 @@ namespace MoneyProfesor
 			this.btnLowerUpper.Size = new System.Drawing.Size(19, 19);
 			this.btnLowerUpper.TabIndex = 8;
 			this.btnLowerUpper.Click += new System.EventHandler((object sender, System.EventArgs e) => {
-				double test = graphEdit.yAxisMaxData - 2.5;
-				if(test > 0)
+				double loweredMax = graphEdit.yAxisMaxData - 2.5;
+				if(loweredMax > 0)
 				{
-					graphEdit.yAxisMaxData = test;
+					graphEdit.yAxisMaxData = loweredMax;
 				}
 			});
 			appearance19.Image = resources.GetObject("appearance8.Image");
@@ -933,7 +930,7 @@ namespace MoneyProfesor
 			{
 				sNameToTry = sBaseName+m_iUntitledCt.ToString();
 				m_iUntitledCt++;
-				bSameFound = AccountConstainsNamedAction(sNameToTry);
+				bSameFound = AccountContainsNamedAction(sNameToTry);
 
 			}while(bSameFound);
 
@@ -944,7 +941,7 @@ namespace MoneyProfesor
 		/// Every element of Actions is assumed to be an Action. Any other element gives null, and
 		/// the Name access throws.
 		/// </summary>
-		private bool AccountConstainsNamedAction(string sName)
+		private bool AccountContainsNamedAction(string sName)
 		{
 			System.Collections.ArrayList xAccountActions = m_xScenario.Actions;
 			for(int i=0; i < xAccountActions.Count; i++)
@@ -1029,7 +1026,7 @@ namespace MoneyProfesor
 			currencySettings.DataType = typeof(decimal);
 			currencySettings.Format = System.Globalization.NumberFormatInfo.CurrentInfo.CurrencySymbol + "###,###,###,###,##0.00";
 			currencySettings.MaskInput = System.Globalization.NumberFormatInfo.CurrentInfo.CurrencySymbol + " -nn,nnn,nnn.nn";
-			this.ultraEditor = new Infragistics.Win.EditorWithMask(new Infragistics.Win.UltraWinEditors.DefaultEditorOwner(currencySettings));
+			this.ultraCurrencyEditor = new Infragistics.Win.EditorWithMask(new Infragistics.Win.UltraWinEditors.DefaultEditorOwner(currencySettings));
 
 			Infragistics.Win.UltraWinEditors.DefaultEditorOwnerSettings percentSettings = new Infragistics.Win.UltraWinEditors.DefaultEditorOwnerSettings();
 			percentSettings.DataType = typeof(decimal);
@@ -1066,8 +1063,8 @@ namespace MoneyProfesor
 		{
 			if(m_iCombinedColumnIndex == -1)
 			{
-				string ll = m_xData.SummaryItem.TotalColumn.ColumnName;
-				m_iCombinedColumnIndex = cells.IndexOf(ll);
+				string totalColumnName = m_xData.SummaryItem.TotalColumn.ColumnName;
+				m_iCombinedColumnIndex = cells.IndexOf(totalColumnName);
 			}
 			return m_iCombinedColumnIndex;
 		}
@@ -1079,8 +1076,8 @@ namespace MoneyProfesor
 		{
 			if(m_iTransactionColumnIndex == -1)
 			{
-				String xcc = m_xData.SummaryItem.EventRefColumn.ColumnName;
-				m_iTransactionColumnIndex = cells.IndexOf(xcc);
+				String eventRefColumnName = m_xData.SummaryItem.EventRefColumn.ColumnName;
+				m_iTransactionColumnIndex = cells.IndexOf(eventRefColumnName);
 			}
 			return m_iTransactionColumnIndex;
 		}
@@ -1129,16 +1126,6 @@ namespace MoneyProfesor
 					return false;
 				}
 
-				// The rectangle r, half the inner width (for example 200 px gives 100), is
-				// computed but never used in drawing. Only the bottom line is drawn.
-				int wid = drawParams.Element.RectInsideBorders.Width;
-
-				int iRowColorGradientPercent = 50;
-				float prog = iRowColorGradientPercent;
-				prog = prog / 100;
-				int width = (int)(wid*prog);
-				System.Drawing.Rectangle r = new Rectangle(drawParams.Element.RectInsideBorders.X,drawParams.Element.RectInsideBorders.Y,width,drawParams.Element.RectInsideBorders.Height);
-
 					if(drawParams.DrawPhase == Infragistics.Win.DrawPhase.BeforeDrawBorders)
 					{
                         drawParams.Graphics.DrawLine(System.Drawing.Pens.Bisque, cellElement.RectInsideBorders.Left, cellElement.RectInsideBorders.Bottom, cellElement.RectInsideBorders.Right, cellElement.RectInsideBorders.Bottom);
@@ -1168,13 +1155,11 @@ namespace MoneyProfesor
 				BrariRen.AccountCore.Action xAction = e.MappedObject as BrariRen.AccountCore.Action;
 				xScenario = xAction.Account as Scenario;
 			}
-			bool bIsInteresting = xScenario == m_xScenario;
-			return bIsInteresting;
+			return xScenario == m_xScenario;
 		}
 
 		private void ultraGrid1_InitializeRow(object sender, InitializeRowEventArgs e)
 		{
-			UltraGridBand band = this.ultraGrid1.DisplayLayout.Bands[0];
 			if(e.Row.Band == this.ultraGrid1.DisplayLayout.Bands[1])
 			{
 				int indexOfEvt = GetTransactionColumnIndexInBand(e.Row.Cells);
@@ -1186,7 +1171,7 @@ namespace MoneyProfesor
 				}
 				else
 				{
-					cell.Editor = this.ultraEditor;
+					cell.Editor = this.ultraCurrencyEditor;
 				}
 			}
 		}
@@ -1335,10 +1320,10 @@ namespace MoneyProfesor
 		/// </summary>
 		private void btnLowerUpper_Click(object sender, System.EventArgs e)
 		{
-			double test = this.graphEdit.yAxisMaxData - 2.5;
-			if(test > 0)
+			double loweredMax = this.graphEdit.yAxisMaxData - 2.5;
+			if(loweredMax > 0)
 			{
-				this.graphEdit.yAxisMaxData = test;
+				this.graphEdit.yAxisMaxData = loweredMax;
 			}
 		}
 
@@ -1379,8 +1364,8 @@ namespace MoneyProfesor
 			Point p = new Point(e.X, e.Y);
 
 			Event xEvent = null;
-			UIElement UIElement = this.ultraGrid1.DisplayLayout.UIElement.ElementFromPoint(p);
-			if (UIElement == null)
+			UIElement element = this.ultraGrid1.DisplayLayout.UIElement.ElementFromPoint(p);
+			if (element == null)
 			{
 				return;
 			}
@@ -1389,7 +1374,7 @@ namespace MoneyProfesor
 			// stale target.
 			ClearCellRightClicked();
 
-			UltraGridCell xCell = (UltraGridCell)UIElement.GetContext(typeof(UltraGridCell));
+			UltraGridCell xCell = (UltraGridCell)element.GetContext(typeof(UltraGridCell));
 
 			if (null != xCell)
 			{
@@ -1416,8 +1401,7 @@ namespace MoneyProfesor
 				menuItemProperties.Enabled = xEvent != null;
 			}
 
-			System.Drawing.Point p1 = new Point(e.X, e.Y);
-			this.contextMenuGrid.Show(ultraGrid1, p1);
+			this.contextMenuGrid.Show(ultraGrid1, p);
 		}
 		/// <summary>
 		/// UserSettings are available via property dialog, but there should be some sensible defaults that I am hard coding here. 
@@ -1528,7 +1512,7 @@ namespace MoneyProfesor
 		/// </summary>
 		private void RequestTransactionRegeneration()
 		{
-			// should occur in OnApplicationIdleHandler
+			// should occur in OnApplicationIdle
 			m_bStatementRegenRequired =  true;
 		}
 
@@ -1543,7 +1527,7 @@ namespace MoneyProfesor
 			{
 				UpdateTransactionsAndTotals();
 			}
-			else if(_sDateEditRequired != string.Empty)
+			else if(_sScrollToMonthRequired != string.Empty)
 			{
 				DisplayGridLine();
 			}
@@ -1574,7 +1558,7 @@ namespace MoneyProfesor
 		{
 			// Stores the target as "MMMM yyyy", the same text as column 1 of the month rows, so
 			// DisplayGridLine can match rows by string.
-			_sDateEditRequired = this.Month(xDate);
+			_sScrollToMonthRequired = this.Month(xDate);
 		}
 
 		/// <summary>
@@ -1586,9 +1570,9 @@ namespace MoneyProfesor
 		{
 			// The first month row whose text matches is scrolled to the top. The request is
 			// cleared whether or not a match was found.
-			if(_sDateEditRequired != string.Empty)
+			if(_sScrollToMonthRequired != string.Empty)
 			{
-				string mmyyyy = _sDateEditRequired;
+				string mmyyyy = _sScrollToMonthRequired;
 
 				foreach(UltraGridRow row in ultraGrid1.Rows)
 				{
@@ -1608,7 +1592,7 @@ namespace MoneyProfesor
 					}
 				}
 				
-				this._sDateEditRequired = string.Empty;
+				this._sScrollToMonthRequired = string.Empty;
 			}
 		}
 
@@ -1627,8 +1611,7 @@ namespace MoneyProfesor
 					eventDay = xEvent.Date;
 				}
 			}
-			DateTime fmtEventDate = eventDay;
-			RequestTransactionScrollTo(fmtEventDate);
+			RequestTransactionScrollTo(eventDay);
 		}
 
 		/// <summary>
@@ -1644,16 +1627,13 @@ namespace MoneyProfesor
 
 				// prepare a record grid layout
 
-				MonthViewSummary dataTable = new MonthViewSummary();
-				// Zero for fewer than 100 days, and otherwise one per hundred, so 365 days gives
-				// 3.
-				int causeUpdateEvery = this.m_xScenario.Statement.DailySummaries.Count / 100;
+				MonthViewSummary monthViewData = new MonthViewSummary();
 				bool atLeastOneRowAdded = false;
 				bool atLeastOneSummaryItemRowAdded = false;
 				DateTime monthInProgress = ((SummaryItem)this.m_xScenario.Statement.DailySummaries[0]).Date;
-				MonthViewSummary.MonthViewRow mr = dataTable.MonthView.AddMonthViewRow(Month(monthInProgress));
+				MonthViewSummary.MonthViewRow mr = monthViewData.MonthView.AddMonthViewRow(Month(monthInProgress));
 				MonthViewSummary.SummaryItemRow sir = null;
-				string Total;
+				string balanceText;
 				foreach(SummaryItem xDaySummary in this.m_xScenario.Statement.DailySummaries) 
 				{
 					// A month row is opened only when the date crosses into a new month. The
@@ -1666,7 +1646,7 @@ namespace MoneyProfesor
 							mr.Delete(); // we dont need to bother creating tons of empty columns
 						}
 						monthInProgress = xDaySummary.Date;
-						mr = dataTable.MonthView.AddMonthViewRow(Month(monthInProgress));
+						mr = monthViewData.MonthView.AddMonthViewRow(Month(monthInProgress));
 						atLeastOneRowAdded = false;
 					}
 					// Only the first visible event of a day carries the date text. Later events
@@ -1679,7 +1659,7 @@ namespace MoneyProfesor
 						if(IncludeEvtInGrid(xEvent.GetType()))
 						{
 							string actionTotal = xEvent.ValueAsFormattedString();
-							sir = dataTable.SummaryItem.AddSummaryItemRow(actionTotal, atLeastOneSummaryItemRowAdded == true ? "":xEvent.Date.ToShortDateString(),xEvent.ToString(),xEvent,mr, "");
+							sir = monthViewData.SummaryItem.AddSummaryItemRow(actionTotal, atLeastOneSummaryItemRowAdded ? "":xEvent.Date.ToShortDateString(),xEvent.ToString(),xEvent,mr, "");
 							atLeastOneSummaryItemRowAdded = true;
 							atLeastOneRowAdded = true;
 							
@@ -1689,8 +1669,8 @@ namespace MoneyProfesor
 					// which makes the balance column read as a running balance per day.
 					if(atLeastOneSummaryItemRowAdded)
 					{
-						Total = string.Format("{0:C}",xDaySummary.EndingBalance);
-						sir.Balance = Total;
+						balanceText = string.Format("{0:C}",xDaySummary.EndingBalance);
+						sir.Balance = balanceText;
 					}
 				}
 				// remove blank fieldmap row's
@@ -1699,13 +1679,7 @@ namespace MoneyProfesor
 					mr.Delete(); // we dont need to bother creating tons of empty columns
 				} 
 
-				DateTime preLoadStart = DateTime.Now;
-
-				System.DateTime timeRightNow = DateTime.Now;
-				System.TimeSpan span = timeRightNow - preLoadStart;
-
-				preLoadStart = DateTime.Now;
-				ultraGrid1.DataSource = dataTable.MonthView;
+				ultraGrid1.DataSource = monthViewData.MonthView;
 
 				this.ultraGrid1.BeginUpdate();
 
@@ -1720,8 +1694,6 @@ namespace MoneyProfesor
 
 				this.ultraGrid1.EndUpdate();
 
-				timeRightNow = DateTime.Now;
-				span = timeRightNow - preLoadStart;				
 				// The Tag values hold the format strings saved by the constructor. Text is blanked
 				// until the first rebuild, so a label never shows raw {0} placeholders.
 				this.labGridHeading.Text = string.Format((string)this.labGridHeading.Tag, Month(m_xScenario.StartDate), Month(m_xScenario.EndDate),m_xScenario.GetYearMonthTimeSpanDescription(this.dtStart.DateTime, this.dtEnd.DateTime));
@@ -1732,15 +1704,13 @@ namespace MoneyProfesor
 
 		private bool SameMonth(DateTime day1, DateTime day2) 
 		{
-			bool bIsSame = day1.Year == day2.Year && day1.Month == day2.Month;
-			return bIsSame;
+			return day1.Year == day2.Year && day1.Month == day2.Month;
 		}
 
 		/// <summary>
-		/// This returns IncludeInPrint, not an on-screen flag. Types with no settings entry return
-		/// false.
+		/// Types with no settings entry return false.
 		/// </summary>
-		private bool IsVisibleOnScreen(System.Type t) 
+		private bool IsIncludedInPrint(System.Type t) 
 		{
 			for (int i=0; i < m_xActionVisibility.Count; i++) 
 			{
