@@ -11,10 +11,10 @@ namespace MoneyProfesor
 		private int currentIndex;
 		private int newIndex;
 
-		public NavigatingEventArgs(int currentIndex, int nextIndex)
+		public NavigatingEventArgs(int currentIndex, int newIndex)
 		{
 			this.currentIndex = currentIndex;
-			this.newIndex = nextIndex;
+			this.newIndex = newIndex;
 		}
 
 		public int CurrentIndex

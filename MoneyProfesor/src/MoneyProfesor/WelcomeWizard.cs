@@ -12,7 +12,7 @@ namespace MoneyProfesor
 		private System.Windows.Forms.CheckBox checkBox1;
 		internal System.Windows.Forms.CheckBox ChkFinish;
 		private Infragistics.Win.UltraWinTabControl.UltraTabPageControl ultraTabPageControl1;
-		private Infragistics.Win.UltraWinTabControl.UltraTabPageControl ultraTabSecondary;
+		private Infragistics.Win.UltraWinTabControl.UltraTabPageControl ultraTabPageControl2;
 		internal RoamingOptions _roamingOptions;
 
 		/// <summary>
@@ -24,7 +24,7 @@ namespace MoneyProfesor
 		private System.Windows.Forms.TextBox textBoxPage2;
 		private System.Windows.Forms.PictureBox pictureBox2;
 		private Infragistics.Win.UltraWinTabControl.UltraTabPageControl ultraTabPageControl3;
-		private System.Windows.Forms.TextBox textBox2;
+		private System.Windows.Forms.TextBox textBoxPage3;
 		private System.Windows.Forms.PictureBox pictureBox3;
 		private System.Windows.Forms.Label labelTitlePage2;
 		private System.Windows.Forms.Label labelTitlePage3;
@@ -152,19 +152,19 @@ namespace MoneyProfesor
             this.labelTitlePage1 = new System.Windows.Forms.Label();
             this.textBoxPage1 = new System.Windows.Forms.TextBox();
             this.pictureBox1 = new System.Windows.Forms.PictureBox();
-            this.ultraTabSecondary = new Infragistics.Win.UltraWinTabControl.UltraTabPageControl();
+            this.ultraTabPageControl2 = new Infragistics.Win.UltraWinTabControl.UltraTabPageControl();
             this.labelTitlePage2 = new System.Windows.Forms.Label();
             this.textBoxPage2 = new System.Windows.Forms.TextBox();
             this.pictureBox2 = new System.Windows.Forms.PictureBox();
             this.ultraTabPageControl3 = new Infragistics.Win.UltraWinTabControl.UltraTabPageControl();
             this.labelTitlePage3 = new System.Windows.Forms.Label();
-            this.textBox2 = new System.Windows.Forms.TextBox();
+            this.textBoxPage3 = new System.Windows.Forms.TextBox();
             this.pictureBox3 = new System.Windows.Forms.PictureBox();
             this._roamingOptions = new MoneyProfesor.RoamingOptions();
             ((System.ComponentModel.ISupportInitialize)(this.ultraTabControl1)).BeginInit();
             this.ultraTabControl1.SuspendLayout();
             this.ultraTabPageControl1.SuspendLayout();
-            this.ultraTabSecondary.SuspendLayout();
+            this.ultraTabPageControl2.SuspendLayout();
             this.ultraTabPageControl3.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this._roamingOptions)).BeginInit();
             this.SuspendLayout();
@@ -193,12 +193,12 @@ namespace MoneyProfesor
             // 
             this.ultraTabControl1.Controls.AddRange(new System.Windows.Forms.Control[] {
             this.ultraTabPageControl1,
-            this.ultraTabSecondary,
+            this.ultraTabPageControl2,
             this.ultraTabPageControl3});
             this.ultraTabControl1.Size = new System.Drawing.Size(499, 255);
             ultraTab1.TabPage = this.ultraTabPageControl1;
             ultraTab1.Text = "tab1";
-            ultraTab2.TabPage = this.ultraTabSecondary;
+            ultraTab2.TabPage = this.ultraTabPageControl2;
             ultraTab2.Text = "tab2";
             ultraTab3.TabPage = this.ultraTabPageControl3;
             ultraTab3.Text = "tab3";
@@ -256,14 +256,14 @@ namespace MoneyProfesor
             this.pictureBox1.TabIndex = 0;
             this.pictureBox1.TabStop = false;
             // 
-            // ultraTabSecondary
+            // ultraTabPageControl2
             // 
-            this.ultraTabSecondary.Controls.AddRange(new System.Windows.Forms.Control[] {
+            this.ultraTabPageControl2.Controls.AddRange(new System.Windows.Forms.Control[] {
             this.labelTitlePage2,
             this.textBoxPage2,
             this.pictureBox2});
-            this.ultraTabSecondary.Name = "ultraTabPageControl2";
-            this.ultraTabSecondary.Size = new System.Drawing.Size(499, 255);
+            this.ultraTabPageControl2.Name = "ultraTabPageControl2";
+            this.ultraTabPageControl2.Size = new System.Drawing.Size(499, 255);
             // 
             // labelTitlePage2
             // 
@@ -301,7 +301,7 @@ namespace MoneyProfesor
             // 
             this.ultraTabPageControl3.Controls.AddRange(new System.Windows.Forms.Control[] {
             this.labelTitlePage3,
-            this.textBox2,
+            this.textBoxPage3,
             this.pictureBox3});
             this.ultraTabPageControl3.Location = new System.Drawing.Point(-10000, -10000);
             this.ultraTabPageControl3.Name = "ultraTabPageControl3";
@@ -316,17 +316,17 @@ namespace MoneyProfesor
             this.labelTitlePage3.TabIndex = 4;
             this.labelTitlePage3.Text = "Variable Interest Rates";
             // 
-            // textBox2
+            // textBoxPage3
             // 
-            this.textBox2.BackColor = System.Drawing.SystemColors.Control;
-            this.textBox2.BorderStyle = System.Windows.Forms.BorderStyle.None;
-            this.textBox2.Location = new System.Drawing.Point(248, 31);
-            this.textBox2.Multiline = true;
-            this.textBox2.Name = "textBox2";
-            this.textBox2.ReadOnly = true;
-            this.textBox2.Size = new System.Drawing.Size(248, 216);
-            this.textBox2.TabIndex = 3;
-            this.textBox2.Text = "With MoneyProfesor you can explore the effect\r\nof future changes in interest rates by simply \r\ndrawing how you think future rates might change\r\non a graph.\r\n\r\nThis makes it very eay to compare 'what if' scenarios\r\nthat would be very difficult to calculate otherwise.\r\n\r\nOnce you have added all the interest rate changes\r\ninto MoneyProfesor you can simply double click on \r\none in the schedule list to edit its value.";
+            this.textBoxPage3.BackColor = System.Drawing.SystemColors.Control;
+            this.textBoxPage3.BorderStyle = System.Windows.Forms.BorderStyle.None;
+            this.textBoxPage3.Location = new System.Drawing.Point(248, 31);
+            this.textBoxPage3.Multiline = true;
+            this.textBoxPage3.Name = "textBoxPage3";
+            this.textBoxPage3.ReadOnly = true;
+            this.textBoxPage3.Size = new System.Drawing.Size(248, 216);
+            this.textBoxPage3.TabIndex = 3;
+            this.textBoxPage3.Text = "With MoneyProfesor you can explore the effect\r\nof future changes in interest rates by simply \r\ndrawing how you think future rates might change\r\non a graph.\r\n\r\nThis makes it very eay to compare 'what if' scenarios\r\nthat would be very difficult to calculate otherwise.\r\n\r\nOnce you have added all the interest rate changes\r\ninto MoneyProfesor you can simply double click on \r\none in the schedule list to edit its value.";
             // 
             // pictureBox3
             // 
@@ -355,7 +355,7 @@ namespace MoneyProfesor
             ((System.ComponentModel.ISupportInitialize)(this.ultraTabControl1)).EndInit();
             this.ultraTabControl1.ResumeLayout(false);
             this.ultraTabPageControl1.ResumeLayout(false);
-            this.ultraTabSecondary.ResumeLayout(false);
+            this.ultraTabPageControl2.ResumeLayout(false);
             this.ultraTabPageControl3.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this._roamingOptions)).EndInit();
             this.ResumeLayout(false);

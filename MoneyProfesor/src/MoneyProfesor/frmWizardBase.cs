@@ -19,7 +19,7 @@ namespace MoneyProfesor
 		private string finishHeading;
 		private string finishSubHeading;
 		private DataSet bindingSource;
-		private BindingHelper eventHelper;
+		private BindingHelper bindingHelper;
 		private Stack pageHistory;
 		private System.Windows.Forms.Panel pnlBottom;
 		private System.Windows.Forms.Panel pnlBottomWhite;
@@ -64,7 +64,7 @@ namespace MoneyProfesor
 						if(!this.bindingSource.GetType().Equals(value.GetType()))
 							throw new System.NotSupportedException();
 
-						this.eventHelper.PerformDataBindings(
+						this.bindingHelper.PerformDataBindings(
 							this.BindingContext,
 							this.BindingContext,
 							value,
@@ -215,7 +215,7 @@ namespace MoneyProfesor
                 // This count is only the starting capacity. The stack grows as pages are pushed.
                 this.pageHistory = new Stack(this.ultraTabControl1.Tabs.Count);
                 this.bindingSource = null;
-                this.eventHelper = new BindingHelper();
+                this.bindingHelper = new BindingHelper();
 			}
 		}
 		
@@ -537,7 +537,7 @@ namespace MoneyProfesor
 				return;
 			}
 
-			int nextIndex = this.GetPrevTabIndex();
+			int nextIndex = this.GetFollowingTabIndex();
 			// Overrides of OnShowingMainPage may set Cancel to stay on the current page, or change
 			// NewIndex to jump to another tab.
 			NavigatingEventArgs navigatingArgs = new NavigatingEventArgs(currentIndex, nextIndex);
@@ -618,8 +618,8 @@ namespace MoneyProfesor
 		private int GetCurrentTabIndex()
 		{
 			// The start and finish pages share one panel, so both report EXIT_WIZARD (-1) here.
-			if(this.IndexOfStartFinishPage)
-				return -1;
+			if(this.IsStartFinishPageShown)
+				return EXIT_WIZARD;
       
 			return this.ultraTabControl1.SelectedTab.Index;
 		}
@@ -628,7 +628,7 @@ namespace MoneyProfesor
 		{
 			// true gives the following tab and false the top of the history, or EXIT_WIZARD when
 			// the history is empty.
-			return forward ? this.GetPrevTabIndex() : this.GetHistoricalTabIndex();
+			return forward ? this.GetFollowingTabIndex() : this.GetHistoricalTabIndex();
 		}
 
 		private int GetHistoricalTabIndex()
@@ -639,22 +639,21 @@ namespace MoneyProfesor
 			return (int)this.pageHistory.Peek();
 		}
 
-		private int GetPrevTabIndex()
+		private int GetFollowingTabIndex()
 		{
 			// On the start page tab 0 is already selected, so the first step is tab 0 itself, not
 			// tab 1, even when it is the only tab.
-			if(this.ultraTabControl1.SelectedTab.Index == 0 && this.IndexOfStartFinishPage)
+			if(this.ultraTabControl1.SelectedTab.Index == 0 && this.IsStartFinishPageShown)
 				return 0;
 
-			// Despite the name, this returns the index of the following tab. On the last tab it
-			// returns EXIT_WIZARD, which leads to the finish page.
-			if(this.ultraTabControl1.SelectedTab.Index.Equals(this.ultraTabControl1.Tabs.Count - 1))
+			// On the last tab this returns EXIT_WIZARD, which leads to the finish page.
+			if(this.ultraTabControl1.SelectedTab.Index == this.ultraTabControl1.Tabs.Count - 1)
 				return EXIT_WIZARD;
 
 			return this.ultraTabControl1.SelectedTab.Index + 1;
 		}
 
-		private bool IndexOfStartFinishPage
+		private bool IsStartFinishPageShown
 		{
 			get
 			{

@@ -21,7 +21,7 @@ namespace MoneyProfesor
 		/// "Scenario.EndDate"), and it is also the form's BindingSource, so edits on every page
 		/// land in the same object.
 		/// </summary>
-		private MoneyProfesor.StudyV1_0 scenByteData;
+		private MoneyProfesor.StudyV1_0 studyData;
 
 		/// <summary>
 		/// Required designer variable.
@@ -60,7 +60,7 @@ namespace MoneyProfesor
 			Infragistics.Win.UltraWinTabControl.UltraTab ultraTab3 = new Infragistics.Win.UltraWinTabControl.UltraTab();
 			this.ultraTabPageControl1 = new Infragistics.Win.UltraWinTabControl.UltraTabPageControl();
 			this.dateTimePicker1 = new System.Windows.Forms.DateTimePicker();
-			this.scenByteData = new StudyV1_0();
+			this.studyData = new StudyV1_0();
 			this.label1 = new System.Windows.Forms.Label();
 			this.ultraTabPageControl2 = new Infragistics.Win.UltraWinTabControl.UltraTabPageControl();
 			this.dateTimePicker2 = new System.Windows.Forms.DateTimePicker();
@@ -70,7 +70,7 @@ namespace MoneyProfesor
 			((System.ComponentModel.ISupportInitialize)(this.ultraTabControl1)).BeginInit();
 			this.ultraTabControl1.SuspendLayout();
 			this.ultraTabPageControl1.SuspendLayout();
-			((System.ComponentModel.ISupportInitialize)(this.scenByteData)).BeginInit();
+			((System.ComponentModel.ISupportInitialize)(this.studyData)).BeginInit();
 			this.ultraTabPageControl2.SuspendLayout();
 			this.ultraTabPageControl3.SuspendLayout();
 			this.SuspendLayout();
@@ -114,16 +114,16 @@ namespace MoneyProfesor
 			// 
 			// dateTimePicker1
 			// 
-			this.dateTimePicker1.DataBindings.Add(new System.Windows.Forms.Binding("Value", this.scenByteData, "Scenario.StartDate"));
+			this.dateTimePicker1.DataBindings.Add(new System.Windows.Forms.Binding("Value", this.studyData, "Scenario.StartDate"));
 			this.dateTimePicker1.Location = new System.Drawing.Point(160, 136);
 			this.dateTimePicker1.Name = "dateTimePicker1";
 			this.dateTimePicker1.TabIndex = 1;
 			// 
-			// scenByteData
+			// studyData
 			// 
-			this.scenByteData.DataSetName = "StudyV1_0";
-			this.scenByteData.Locale = new System.Globalization.CultureInfo("en-US");
-			this.scenByteData.Namespace = "http://www.study-data.example/StudyV1_0.xsd";
+			this.studyData.DataSetName = "StudyV1_0";
+			this.studyData.Locale = new System.Globalization.CultureInfo("en-US");
+			this.studyData.Namespace = "http://www.study-data.example/StudyV1_0.xsd";
 			// 
 			// label1
 			// 
@@ -143,7 +143,7 @@ namespace MoneyProfesor
 			// 
 			// dateTimePicker2
 			// 
-			this.dateTimePicker2.DataBindings.Add(new System.Windows.Forms.Binding("Value", this.scenByteData, "Scenario.EndDate"));
+			this.dateTimePicker2.DataBindings.Add(new System.Windows.Forms.Binding("Value", this.studyData, "Scenario.EndDate"));
 			this.dateTimePicker2.Location = new System.Drawing.Point(160, 136);
 			this.dateTimePicker2.Name = "dateTimePicker2";
 			this.dateTimePicker2.TabIndex = 1;
@@ -173,7 +173,7 @@ namespace MoneyProfesor
 			// frmWizardTest
 			// 
 			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
-			this.BindingSource = this.scenByteData;
+			this.BindingSource = this.studyData;
 			this.ClientSize = new System.Drawing.Size(499, 362);
 			this.FinishHeading = "Finished the Test Wizard!";
 			this.Name = "frmWizardTest";
@@ -183,7 +183,7 @@ namespace MoneyProfesor
 			((System.ComponentModel.ISupportInitialize)(this.ultraTabControl1)).EndInit();
 			this.ultraTabControl1.ResumeLayout(false);
 			this.ultraTabPageControl1.ResumeLayout(false);
-			((System.ComponentModel.ISupportInitialize)(this.scenByteData)).EndInit();
+			((System.ComponentModel.ISupportInitialize)(this.studyData)).EndInit();
 			this.ultraTabPageControl2.ResumeLayout(false);
 			this.ultraTabPageControl3.ResumeLayout(false);
 			this.ResumeLayout(false);
